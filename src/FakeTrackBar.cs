@@ -3,6 +3,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
+namespace FormsApplication;
+
 public class FakeTrackBar : PictureBox {
 
   private int value                = 0;

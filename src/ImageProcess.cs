@@ -118,7 +118,7 @@ public static class ImageProcess
                 }
         }
         //めんどくさいのでとりあえず32bit PixelFormatに変換
-        var img32bpp = new Bitmap(in_.Width, in_.Height, PixelFormat.Format32bppRgb);
+        var img32bpp = new Bitmap(in_.Width, in_.Height, PixelFormat.Format32bppArgb);
         using (Graphics graph = Graphics.FromImage(img32bpp))
         {
             graph.DrawImage(in_, 0, 0, in_.Width, in_.Height);

@@ -78,7 +78,7 @@ namespace FormsApplication
                 case ImgList.LoadObjects.SOLID_ARCHIVE:
                     using (var fileStr = new FileStream(arcPath_!, FileMode.Open, FileAccess.Read, FileShare.Read))
                     {
-                        using (var reader = SharpCompress.Readers.ReaderFactory.OpenReader(fileStr, null))
+                        using (var reader = SharpCompress.Archives.ArchiveFactory.OpenArchive(fileStr, null).ExtractAllEntries())
                         {
                             // Each MoveToNextEntry reads past the earlier entries. A late entry in
                             // a large solid archive therefore costs decompressing everything

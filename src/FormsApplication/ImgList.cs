@@ -446,6 +446,9 @@ namespace FormsApplication
         {
             void delList(string pt)
             {
+                if (this.files.IndexOf(pt) is int idx && 0 <= idx && idx < selectedIndex_) {
+                    selectedIndex_--;
+                }
                 this.files.Remove(pt);
                 if (selectedIndex_ >= Count) {
                     selectedIndex_ = Count - 1;
@@ -454,7 +457,7 @@ namespace FormsApplication
             }
 
             delList(path_);
-            while (File.Exists(selectedName_) == false && this.files.Count > 0)
+            while ((loadObject == LoadObjects.IMAGE || loadObject == LoadObjects.DIRECTORY) && File.Exists(selectedName_) == false && this.files.Count > 0)
             {
                 delList(selectedName_);
             }
@@ -570,7 +573,7 @@ namespace FormsApplication
                 case LoadObjects.SOLID_ARCHIVE:
                     foreach (var ext in MainForm.Instance.FileExt.ARC_SEARCH)
                     {
-                        dir = dir.Concat(Directory.GetFiles(path, ext)).ToArray();
+                        dir = dir.Concat(Directory.GetFiles(path, "*").Where(d => d.EndsWith(ext.Substring(1), StringComparison.InvariantCultureIgnoreCase))).ToArray();
                     }
                     break;
                 case LoadObjects.NONE:
@@ -855,7 +858,7 @@ namespace FormsApplication
                 case LoadObjects.SOLID_ARCHIVE:
                     using (var fs = new FileStream(arcFilePath,
                         FileMode.Open, FileAccess.Read, FileShare.Read))
-                    using (IReader reader = ReaderFactory.OpenReader(fs))
+                    using (IReader reader = ArchiveFactory.OpenArchive(fs).ExtractAllEntries())
                     {
                         while (reader.MoveToNextEntry())
                         {
@@ -1109,7 +1112,7 @@ namespace FormsApplication
             {
                 foreach (var ext in MainForm.Instance.FileExt.IMG_SEARCH)
                 {
-                    string[] arr = Directory.GetFiles(CurrentDir, ext)
+                    string[] arr = Directory.GetFiles(CurrentDir, "*")
                     .Where
                     (d => d.EndsWith
                         (ext.Substring(1), StringComparison.InvariantCultureIgnoreCase)).ToArray();
@@ -1117,7 +1120,7 @@ namespace FormsApplication
                 }
                 foreach (var susieExt in MainForm.Instance.FileExt.SUSIE_SEARCH)
                 {
-                    string[] arr = Directory.GetFiles(CurrentDir, susieExt).Where
+                    string[] arr = Directory.GetFiles(CurrentDir, "*").Where
                     (d => d.EndsWith
                         (susieExt.Substring(1), StringComparison.InvariantCultureIgnoreCase)).ToArray();
                     temp = temp.Concat(arr).ToArray();
@@ -1298,7 +1301,7 @@ namespace FormsApplication
 
                 using (FileStream stream = new FileStream(path,
                     FileMode.Open, FileAccess.Read, FileShare.Read))
-                using(rar = ReaderFactory.OpenReader(stream))
+                using(rar = ArchiveFactory.OpenArchive(stream).ExtractAllEntries())
                 {
                     while (rar.MoveToNextEntry())
                     {

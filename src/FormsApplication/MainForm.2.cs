@@ -210,13 +210,13 @@ namespace FormsApplication
                     // 現在の日付をもとに、チェック日付を更新する
                     var day = (DateTime.Now.Date - updateEpoch.Date).Days;
                     Setting.VERCHECK_LASTDATE = day;
-                    if (WebCheck.NewerVersion(new Version(Application.ProductVersion)))
+                    if (WebCheck.NewerVersion(new Version(Application.ProductVersion), Setting.UPDATE_URL))
                     {
                         if (MessageBox.Show(Resources.STR_UPDATE_FOUND,
                                 Resources.STR_COMFIRM, MessageBoxButtons.YesNo) ==
                             DialogResult.Yes)
                         {
-                            Process.Start("http://www.vector.co.jp/soft/dl/winnt/art/se508788.html");
+                            Process.Start(Setting.UPDATE_URL);
                         }
                     }
                 });
@@ -683,6 +683,10 @@ namespace FormsApplication
                                                       PathList[i].Extention, i);
                         }
                     }
+                    if (!Setting.MONITOR_FILE_CHANGES)
+                    {
+                        ReloadList(fileList.Files[fileList.SelectedIndex]);
+                    }
                     break;
                 case ImgList.LoadObjects.ZIP_ARCHIVE:
                     // 最終的に変更するファイルリストを作る
@@ -704,7 +708,7 @@ namespace FormsApplication
                         }
                     }
                     fileList.Zip.Save();
-                    ReloadList(fileList.ArcFilePath);
+                    ReloadList(fileList.ZipList[fileList.SelectedIndex].FileName);
                     break;
                 default:
                     break;

@@ -128,7 +128,7 @@ namespace FormsApplication
                     }
                     if (!Setting.MONITOR_FILE_CHANGES)
                     {
-                        this.ReloadList("");
+                        this.ReloadList(fileList.SelectedName);
                     }
                     break;
                 case ImgList.LoadObjects.ZIP_ARCHIVE:
@@ -138,10 +138,11 @@ namespace FormsApplication
                         ZipEntry file = fileList.Zip[sourceFile[i]];
                         file.Extract(Path.GetDirectoryName(destFile[i]));
                         fileList.Zip.RemoveEntry(file);
+                        fileList.DeleteList(sourceFile[i]);
                     }
                     // リストを更新して、すぐに表示を更新する
                     fileList.Zip.Save();
-                    this.ReloadList(fileList.ArcFilePath);
+                    this.ReloadList(fileList.SelectedName);
                     break;
 
             }
@@ -188,10 +189,11 @@ namespace FormsApplication
                     {
                         var ze = fileList.Zip[sourceFile[i]];
                         fileList.Zip.RemoveEntry(ze);
+                        fileList.DeleteList(sourceFile[i]);
                     }
                     // リストを更新して、すぐに表示を更新する
                     fileList.Zip.Save();
-                    this.ReloadList(fileList.ArcFilePath);
+                    this.ReloadList(fileList.SelectedName);
                     break;
             }
         }
@@ -373,7 +375,7 @@ namespace FormsApplication
             {
                 sb = new StringBuilder(string.Empty);
             }
-            using (RegistryKey cKey = global::Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Control Panel\\Desktop", true))
+            using (RegistryKey cKey = global::Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Control Panel\\Desktop"))
             {
                 cKey.SetValue("TileWallpaper", 0);
                 cKey.SetValue("WallpaperStyle", 0);
@@ -638,7 +640,7 @@ namespace FormsApplication
             try
             {
                 System.IO.File.Move(orgFile, destFile);
-                fileList.Files[ImgDatas.LoadNumber[dest]] = destFile;
+                fileList.Files[fileList.Files.IndexOf(orgFile)] = destFile;
             }
             catch
             {

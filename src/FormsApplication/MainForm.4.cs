@@ -15,34 +15,6 @@ namespace FormsApplication{
 
 		#region フィールド
 
-		private static MainForm instance;
-
-		private MemoryStream aniMs;
-		private Point point;
-		private FakeTrackBar trackBarPage;
-
-		public Panel panel;
-
-		private Panel basePanel;
-		private PictureBox picBoxGifAni;
-		private PictureBox picBox1;
-		private Splitter splitterListView;
-		private ContextMenuStrip formContextMenu;
-		private ToolStripStatusLabel RangeLabel;
-		private ToolStripStatusLabel loadStatusLabel;
-		public StatusStrip statusDisplay;
-		public ListView listViewThum;
-		public MenuStrip menuStrip;
-		private readonly ImageLoader imageLoader;
-		private readonly ImageStreamSource imageStreamSource;
-		private ImgList fileList;
-		private History history;
-
-		private double zoomRatioSetting;
-		private double zoomRatioActual;
-		private RectRange range;
-		private RectRange.RECTPOINT nearestIndex;
-		private MouseGesture mg;
 		#endregion
 
 		#region プロパティ+α
@@ -179,6 +151,7 @@ namespace FormsApplication{
 				}
 					break;
 				case SettingsMain.MouseButtonFunction.SLIDE_SCROLL:
+					range.IsDragging = true;
 					break;
 				default:
 					ResetRange();
@@ -287,6 +260,7 @@ namespace FormsApplication{
 				}
 					break;
 				case SettingsMain.MouseButtonFunction.SLIDE_SCROLL:
+					range.IsDragging = false;
 					break;
 				case SettingsMain.MouseButtonFunction.FULLSCREEN:
 				case SettingsMain.MouseButtonFunction.ZOOM_IN:
@@ -375,7 +349,7 @@ namespace FormsApplication{
 				switch (resolvedType) {
 					case ImgList.LoadObjects.DIRECTORY: {
 						var targetC = this.history.Target.Where(d =>
-							d.LoadObject == ImgList.LoadObjects.IMAGE &&
+							(d.LoadObject == ImgList.LoadObjects.IMAGE || d.LoadObject == ImgList.LoadObjects.DIRECTORY) &&
 							Path.GetDirectoryName(Path.GetFullPath(d.FilePath)) == Path.GetFullPath(path) &&
 							File.Exists(d.FilePath)).FirstOrDefault();
 						if (targetC != null) {
@@ -563,6 +537,8 @@ namespace FormsApplication{
 
 		private void ReloadList(string target_ = "") {
 			var path = string.IsNullOrEmpty(target_) ? this.fileList.CurrentDir : target_;
+			// 表示中のファイルが消えた直後（外部での名前変更など）は、続く削除の通知で再読込する
+			if (this.fileList.LoadObject is ImgList.LoadObjects.IMAGE or ImgList.LoadObjects.DIRECTORY && !File.Exists(path) && !Directory.Exists(path)) return;
 
 			switch (this.fileList.LoadObject) {
 				case ImgList.LoadObjects.DIRECTORY:
@@ -584,7 +560,7 @@ namespace FormsApplication{
 		/// </summary>
 		/// <param name="reload_">表示状態のリロード処理実行判定</param>
 		private void ShowAnimeGif(bool reload_) {
-			if (Setting.DISP_MODE != SettingsMain.DisplayModes.NORMAL) {
+			if (Setting.DISP_MODE != SettingsMain.DisplayModes.Single) {
 				this.DisposeAnimeGif();
 				return;
 			}

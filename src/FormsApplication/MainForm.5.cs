@@ -7,12 +7,9 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using AlphaImageLoaderLibrary;
 using Ionic.Zip;
 using SharpCompress.Common;
 using SharpCompress.Readers;
-using static FormsApplication.MenuManager;
-using static FormsApplication.SaveLoadSetting;
 using static FormsApplication.SettingsMain;
 
 using System.Net;
@@ -228,8 +225,8 @@ namespace FormsApplication
             listViewThum.VirtualListSize = files.Count;
             lvItemCollection = new ListView.ListViewItemCollection(listViewThum);
             lvItemSelection = new ListView.SelectedIndexCollection(listViewThum);
-            listViewThum.ContextMenuStrip = (listViewThum.VirtualListSize > 0 && (this.fileList.LoadObject == ImgList.LoadObjects.FILE || this.fileList.LoadObject == ImgList.LoadObjects.DIRECTORY)) ? contextMenuStrip1 : null;
-            listViewThum.LabelEdit = this.fileList.LoadObject == ImgList.LoadObjects.FILE || this.fileList.LoadObject == ImgList.LoadObjects.DIRECTORY;
+            listViewThum.ContextMenuStrip = (listViewThum.VirtualListSize > 0 && (this.fileList.LoadObject == ImgList.LoadObjects.IMAGE || this.fileList.LoadObject == ImgList.LoadObjects.DIRECTORY)) ? contextMenuStrip1 : null;
+            listViewThum.LabelEdit = this.fileList.LoadObject == ImgList.LoadObjects.IMAGE || this.fileList.LoadObject == ImgList.LoadObjects.DIRECTORY;
         }
         private void UpdateThumbnail()
         {
@@ -264,7 +261,7 @@ namespace FormsApplication
                         lock (thum.Thumbs)
                         {
                             thum.AddItem(i, img);
-                            img.Dispose();
+                            if (img != nullImg) img.Dispose();
                         }
                     }
                     catch
@@ -287,7 +284,7 @@ namespace FormsApplication
 
         private void ThumbnailView_VisibleChanged(object sender, EventArgs e)
         {
-            if (Visible)
+            if (listViewThum.Visible)
             {
                 LoadThumbs(fileList.Files);
             }
@@ -397,12 +394,13 @@ namespace FormsApplication
             MemoryStream stream;
             switch (fileList.LoadObject)
             {
-                case ImgList.LoadObjects.FILE:
+                case ImgList.LoadObjects.IMAGE:
                 case ImgList.LoadObjects.DIRECTORY:
                     fname = fileList.Files[index];
                     stream = imageStreamSource.GetStream(fname, fileList.LoadObject, fileList.ArcFilePath);
                     img = imageLoader.Load(stream);
                     break;
+                case ImgList.LoadObjects.ZIP_ARCHIVE:
                 case ImgList.LoadObjects.NORMAL_ARCHIVE:
                 case ImgList.LoadObjects.SOLID_ARCHIVE:
                     fname = fileList.Files[index];
@@ -541,7 +539,7 @@ namespace FormsApplication
         // 右クリックメニューの名前変更が呼ばれたときの処理です
         private void RenameContext_Click(object sender, EventArgs e)
         {
-            if(fileList.LoadObject != ImgList.LoadObjects.FILE && fileList.LoadObject != ImgList.LoadObjects.DIRECTORY)
+            if(fileList.LoadObject != ImgList.LoadObjects.IMAGE && fileList.LoadObject != ImgList.LoadObjects.DIRECTORY)
             {
                 MessageBox.Show(Properties.Resources.MSG_NOT_SUPPORTED_CLIP);
                 return;
@@ -555,7 +553,7 @@ namespace FormsApplication
         // 右クリックメニューの削除が呼ばれたときの処理です
         private void DeleteContext_Click(object sender, EventArgs e)
         {
-            if (fileList.LoadObject != ImgList.LoadObjects.FILE && fileList.LoadObject != ImgList.LoadObjects.DIRECTORY)
+            if (fileList.LoadObject != ImgList.LoadObjects.IMAGE && fileList.LoadObject != ImgList.LoadObjects.DIRECTORY)
             {
                 MessageBox.Show(Properties.Resources.MSG_NOT_SUPPORTED_CLIP);
                 return;
@@ -588,7 +586,7 @@ namespace FormsApplication
             files = files.Where(dat => dat != null).ToList();
             switch (fileList.LoadObject)
             {
-                case ImgList.LoadObjects.FILE:
+                case ImgList.LoadObjects.IMAGE:
                 if (File.Exists(fileList.SelectedName))
                         GetFilesListAndLoadImage(fileList.SelectedName);
                     else
@@ -705,19 +703,19 @@ namespace FormsApplication
         private void Panel_Click(object sender, EventArgs e)
         {
             if (Setting.SHOW_OSDBUTTON)
-                ShowHide_FileFolderOSDButton(isLinkButtonVisible: true);
+                ShowHide_FileFolderOSDButton(show: true);
         }
 
         private void MainForm_Click(object sender, EventArgs e)
         {
             if (Setting.SHOW_OSDBUTTON)
-                ShowHide_FileFolderOSDButton(isLinkButtonVisible: true);
+                ShowHide_FileFolderOSDButton(show: true);
         }
 
         private void PicBoxes_Click(object sender, EventArgs e)
         {
             if (Setting.SHOW_OSDBUTTON)
-                ShowHide_FileFolderOSDButton(isLinkButtonVisible: true);
+                ShowHide_FileFolderOSDButton(show: true);
         }
 
         private void PicBoxes_MouseClick(object sender, MouseEventArgs e)

@@ -89,6 +89,7 @@ namespace FormsApplication
             switch (fileList.LoadObject)
             {
                 case ImgList.LoadObjects.NORMAL_ARCHIVE:
+                case ImgList.LoadObjects.ZIP_ARCHIVE:
                 case ImgList.LoadObjects.SOLID_ARCHIVE:
                     GetFilesListAndLoadImage(fileList.ArcFilePath, null);
                     break;

@@ -60,7 +60,7 @@ namespace FormsApplication
                     this.formContextMenu.Show(panel.PointToScreen(e.Location));
                     break;
                 case SettingsMain.MouseButtonFunction.MOUSE_GESTURE:
-                    if(true == this.Setting.MOUSE_GESTURE)
+                    if(true == this.Setting.MOUSE_GESTURE && mg.Value.Count > 0)
                         ProcessMouseCommand(mg.Value);
                     break;
             }
@@ -496,9 +496,7 @@ namespace FormsApplication
             }
 
             var loadObj = fileList.LoadObject;
-            if(ImgList.LoadObjects.NORMAL_ARCHIVE == loadObj ||
-                ImgList.LoadObjects.NORMAL_PDF == loadObj || ImgList.LoadObjects.CLIP_IMAGE == loadObj ||
-                ImgList.LoadObjects.CLIP_TEXT == loadObj)
+            if(ImgList.LoadObjects.NORMAL_ARCHIVE == loadObj || ImgList.LoadObjects.CLIPBOARD == loadObj)
             {
                 MessageBox.Show(Resources.MSG_NOT_SUPPORTED_CLIP);
                 return;
@@ -548,14 +546,29 @@ namespace FormsApplication
 
         private void FileDeleted(object sender, FileSystemEventArgs e)
         {
+            if(InvokeRequired)
+            {
+                Invoke(new FileSystemEventHandler(FileDeleted), sender, e);
+                return;
+            }
             fileList.DeleteList(e.FullPath);
             ReloadList(fileList.SelectedName);
         }
 
         private void FileRenamed(object sender, RenamedEventArgs e)
         {
+            if(InvokeRequired)
+            {
+                Invoke(new RenamedEventHandler(FileRenamed), sender, e);
+                return;
+            }
+            // 書庫ファイルの名前が変更された（保存時の一時的な名前変更なら元の名前のまま）
+            if(fileList.ArcFilePath == e.OldFullPath)
+            {
+                GetFilesListAndLoadImage(File.Exists(e.OldFullPath) ? e.OldFullPath : e.FullPath, fileList.SelectedName);
+            }
             // 表示していたファイルが変更された
-            if(fileList.SelectedName == e.OldFullPath)
+            else if(fileList.SelectedName == e.OldFullPath)
             {
                 // 表示をしていたファイルを維持したままリストを再読込
                 ReloadList(e.FullPath);

@@ -9,9 +9,7 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 
 using FormsApplication.DataClasses;
-using FormsApplication.Controls;
 using FormsApplication.ProcessingClasses;
-using InterleavedBCS;
 using System.Linq;
 using System.ComponentModel;
 
@@ -309,7 +307,7 @@ namespace FormsApplication
             this.FileWatcherService.FileRenamed += new RenamedEventHandler(this.FileRenamed);
 
             this.FileWatcherService.ArchiveChanged += 
-                new FileSystemEventHandler((s, e) => this.ReloadList(e.FullPath));
+                new FileSystemEventHandler((s, e) => this.Invoke(new Action(() => this.ReloadList(this.fileList.SelectedName))));
             this.FileWatcherService.ArchiveDeleted += new FileSystemEventHandler(this.FileDeleted);
             this.FileWatcherService.ArchiveRenamed += new RenamedEventHandler(this.FileRenamed);
 

@@ -83,22 +83,22 @@ namespace FormsApplication
             new RegPair("wheelSensibility",120),
             new RegPair("thumbnailWidth",160),
             new RegPair("thumbnailHeight",120),
-            new RegPair("leftMouseOnly",(int)Settings.MouseButtonFunction.MOUSE_GESTURE),
-            new RegPair("leftMouseShift",(int)Settings.MouseButtonFunction.NONE),
-            new RegPair("rightMouseOnly",(int)Settings.MouseButtonFunction.CONTEXT_MENU),
-            new RegPair("rightMouseShift",(int)Settings.MouseButtonFunction.NONE),
-            new RegPair("centerMouseOnly",(int)Settings.MouseButtonFunction.REGION_SELECT),
-            new RegPair("centerMouseShift",(int)Settings.MouseButtonFunction.NONE),
-            new RegPair("leftDoubleClick",(int)Settings.MouseButtonFunction.NONE),
-            new RegPair("rightDoubleClick",(int)Settings.MouseButtonFunction.NONE),
-            new RegPair("centerDoubleClick",(int)Settings.MouseButtonFunction.NONE),
-            new RegPair("wheelUp",(int)Settings.MouseButtonFunction.NEXT_FILE),
-            new RegPair("wheelDown",(int)Settings.MouseButtonFunction.PREV_FILE),
-            new RegPair("wheelUpShift",(int)Settings.MouseButtonFunction.NONE),
-            new RegPair("wheelDownShift",(int)Settings.MouseButtonFunction.NONE),
+            new RegPair("leftMouseOnly",(int)SettingsMain.MouseButtonFunction.MOUSE_GESTURE),
+            new RegPair("leftMouseShift",(int)SettingsMain.MouseButtonFunction.NONE),
+            new RegPair("rightMouseOnly",(int)SettingsMain.MouseButtonFunction.CONTEXT_MENU),
+            new RegPair("rightMouseShift",(int)SettingsMain.MouseButtonFunction.NONE),
+            new RegPair("centerMouseOnly",(int)SettingsMain.MouseButtonFunction.REGION_SELECT),
+            new RegPair("centerMouseShift",(int)SettingsMain.MouseButtonFunction.NONE),
+            new RegPair("leftDoubleClick",(int)SettingsMain.MouseButtonFunction.NONE),
+            new RegPair("rightDoubleClick",(int)SettingsMain.MouseButtonFunction.NONE),
+            new RegPair("centerDoubleClick",(int)SettingsMain.MouseButtonFunction.NONE),
+            new RegPair("wheelUp",(int)SettingsMain.MouseButtonFunction.NEXT_FILE),
+            new RegPair("wheelDown",(int)SettingsMain.MouseButtonFunction.PREV_FILE),
+            new RegPair("wheelUpShift",(int)SettingsMain.MouseButtonFunction.NONE),
+            new RegPair("wheelDownShift",(int)SettingsMain.MouseButtonFunction.NONE),
             new RegPair("verCheckLastDate",0),
             new RegPair("checkNewVersion",0),
-            new RegPair("interporateMode",(int)Settings.InterpolateModes.BI_CUBIC),
+            new RegPair("interporateMode",(int)SettingsMain.InterpolateModes.BI_CUBIC),
         };
 
         /// <summary>
@@ -119,7 +119,7 @@ namespace FormsApplication
         /// <summary>
         /// start up with load registry.
         /// </summary>
-        public void LoadRegistry(Settings sp)
+        public void LoadRegistry(SettingsMain sp)
         {
             sp.ENABLE_GIF_ANIME = Convert.ToBoolean(GetSetting(REGNAME.ENABLE_GIF_ANIME));
             sp.WHEEL_SENSIBILITY = GetSetting(REGNAME.WHEEL_SENSIBILITY);
@@ -129,7 +129,7 @@ namespace FormsApplication
             sp.BG_COLOR = Color.FromArgb(GetSetting(REGNAME.BG_COLOR));
             sp.ZOOM = GetSetting(REGNAME.ZOOM);
             sp.LIMIT_ZOOM = Convert.ToBoolean(GetSetting(REGNAME.LIMIT_ZOOM));
-            sp.DISP_MODE = (Settings.DisplayModes)GetSetting(REGNAME.DISP_MODE);
+            sp.DISP_MODE = (SettingsMain.DisplayModes)GetSetting(REGNAME.DISP_MODE);
             sp.SHOW_OSDBUTTON = Convert.ToBoolean(GetSetting(REGNAME.DISP_OSDBUTTON));
             sp.FORBIT_LOOP = Convert.ToBoolean(GetSetting(REGNAME.FORBID_LOOP));
             sp.RESUME_LOAD_HISTORY = Convert.ToBoolean(GetSetting(REGNAME.RESUME_LOAD_HISTORY));
@@ -141,32 +141,32 @@ namespace FormsApplication
             sp.VERCHECK_LASTDATE = GetSetting(REGNAME.VERCHECK_LASTDATE);
             // The interpolation mode is stored under the SMOOTHING_MODE entry, whose registry name
             // is "interporateMode".
-            sp.INTERPOLATE_MODE = (Settings.InterpolateModes)GetSetting(REGNAME.SMOOTHING_MODE);
+            sp.INTERPOLATE_MODE = (SettingsMain.InterpolateModes)GetSetting(REGNAME.SMOOTHING_MODE);
             int sz_x = GetSetting(REGNAME.THUMB_WIDTH);
             int sz_y = GetSetting(REGNAME.THUMB_HEIGHT);
             sp.THUMB_SIZE = new Size(sz_x, sz_y);
             // Array slots run left, right, centre, each as plain, Shift and double click, then the
             // four wheel entries; SaveRegistry writes the same slots under the same names, though
             // in a different order.
-            sp.MOUSE_FUNCTIONS[0] = (Settings.MouseButtonFunction)GetSetting(REGNAME.L_MOUSE_ONLY);
-            sp.MOUSE_FUNCTIONS[1] = (Settings.MouseButtonFunction)GetSetting(REGNAME.L_MOUSE_SHIFT);
-            sp.MOUSE_FUNCTIONS[2] = (Settings.MouseButtonFunction)GetSetting(REGNAME.L_MOUSE_DOUBLE);
-            sp.MOUSE_FUNCTIONS[3] = (Settings.MouseButtonFunction)GetSetting(REGNAME.R_MOUSE_ONLY);
-            sp.MOUSE_FUNCTIONS[4] = (Settings.MouseButtonFunction)GetSetting(REGNAME.R_MOUSE_SHIFT);
-            sp.MOUSE_FUNCTIONS[5] = (Settings.MouseButtonFunction)GetSetting(REGNAME.R_MOUSE_DOUBLE);
-            sp.MOUSE_FUNCTIONS[6] = (Settings.MouseButtonFunction)GetSetting(REGNAME.C_MOUSE_ONLY);
-            sp.MOUSE_FUNCTIONS[7] = (Settings.MouseButtonFunction)GetSetting(REGNAME.C_MOUSE_SHIFT);
-            sp.MOUSE_FUNCTIONS[8] = (Settings.MouseButtonFunction)GetSetting(REGNAME.C_MOUSE_DOUBLE);
-            sp.MOUSE_FUNCTIONS[9] = (Settings.MouseButtonFunction)GetSetting(REGNAME.WHEEL_UP);
-            sp.MOUSE_FUNCTIONS[10] = (Settings.MouseButtonFunction)GetSetting(REGNAME.WHEEL_DOWN);
-            sp.MOUSE_FUNCTIONS[11] = (Settings.MouseButtonFunction)GetSetting(REGNAME.WHEEL_UP_SHIFT);
-            sp.MOUSE_FUNCTIONS[12] = (Settings.MouseButtonFunction)GetSetting(REGNAME.WHEEL_DOWN_SHIFT);
+            sp.MOUSE_FUNCTIONS[0] = (SettingsMain.MouseButtonFunction)GetSetting(REGNAME.L_MOUSE_ONLY);
+            sp.MOUSE_FUNCTIONS[1] = (SettingsMain.MouseButtonFunction)GetSetting(REGNAME.L_MOUSE_SHIFT);
+            sp.MOUSE_FUNCTIONS[2] = (SettingsMain.MouseButtonFunction)GetSetting(REGNAME.L_MOUSE_DOUBLE);
+            sp.MOUSE_FUNCTIONS[3] = (SettingsMain.MouseButtonFunction)GetSetting(REGNAME.R_MOUSE_ONLY);
+            sp.MOUSE_FUNCTIONS[4] = (SettingsMain.MouseButtonFunction)GetSetting(REGNAME.R_MOUSE_SHIFT);
+            sp.MOUSE_FUNCTIONS[5] = (SettingsMain.MouseButtonFunction)GetSetting(REGNAME.R_MOUSE_DOUBLE);
+            sp.MOUSE_FUNCTIONS[6] = (SettingsMain.MouseButtonFunction)GetSetting(REGNAME.C_MOUSE_ONLY);
+            sp.MOUSE_FUNCTIONS[7] = (SettingsMain.MouseButtonFunction)GetSetting(REGNAME.C_MOUSE_SHIFT);
+            sp.MOUSE_FUNCTIONS[8] = (SettingsMain.MouseButtonFunction)GetSetting(REGNAME.C_MOUSE_DOUBLE);
+            sp.MOUSE_FUNCTIONS[9] = (SettingsMain.MouseButtonFunction)GetSetting(REGNAME.WHEEL_UP);
+            sp.MOUSE_FUNCTIONS[10] = (SettingsMain.MouseButtonFunction)GetSetting(REGNAME.WHEEL_DOWN);
+            sp.MOUSE_FUNCTIONS[11] = (SettingsMain.MouseButtonFunction)GetSetting(REGNAME.WHEEL_UP_SHIFT);
+            sp.MOUSE_FUNCTIONS[12] = (SettingsMain.MouseButtonFunction)GetSetting(REGNAME.WHEEL_DOWN_SHIFT);
         }
 
         /// <summary>
         /// Apply、あるいはOKが押されたときに保存する前の確認なしにすべて保存される。
         /// </summary>
-        public void SaveRegistry(Settings sp)
+        public void SaveRegistry(SettingsMain sp)
         {
             // Booleans are stored as 0 or 1 through Convert.ToInt32 and read back with
             // Convert.ToBoolean, which turns any non-zero value into true.

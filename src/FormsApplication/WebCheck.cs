@@ -1,5 +1,5 @@
 /*
- * Fetches a fixed web page, takes the text inside its first version span and parses it as a
+ * Fetches the update page (the setting UPDATE_URL, by default Url), takes the text inside its first version span and parses it as a
  * Version. NewerVersion compares that with the caller's version, and any download or parse failure
  * counts as no newer release.
  */
@@ -11,11 +11,11 @@ namespace FormsApplication
 {
     public class WebCheck
     {
-        private const string Url = "http://www.vector.co.jp/soft/dl/winnt/art/se508788.html";
+        public const string Url = "http://www.vector.co.jp/soft/dl/winnt/art/se508788.html";
 
-        public static bool NewerVersion(Version current)
+        public static bool NewerVersion(Version current, string url = Url)
         {
-            var latest = CheckLatestVersion();
+            var latest = CheckLatestVersion(url);
 
             if (latest != null && current.CompareTo(latest) < 0)
             {
@@ -32,7 +32,7 @@ namespace FormsApplication
             Process.Start(Url);
         }
 
-        private static Version CheckLatestVersion()
+        private static Version CheckLatestVersion(string url)
         {
             var splitter1 = "<span class=\"version\">";
             var splitter2 = "</span>";
@@ -41,7 +41,7 @@ namespace FormsApplication
             {
                 try
                 {
-                    var htmlString = client.DownloadString(Url);
+                    var htmlString = client.DownloadString(url);
 
                     var pos1 = htmlString.IndexOf(splitter1);
                     if (pos1 < 0)

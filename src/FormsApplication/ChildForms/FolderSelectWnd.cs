@@ -107,9 +107,9 @@ namespace FormsApplication.ChildForms
 				string[] array = fullPath.Split(c);
 				if (array.Count() != 0)
 				{
-					// Splitting "C:\Photos" gives "C:" and "Photos". Drive nodes are titled "C:\",
-					// so the first part gets its backslash back to match.
-					array[0] += "\\";
+					// Splitting "C:\Photos" gives "C:" and "Photos". Drive nodes are titled "C:\" (or "/"),
+					// so the first part gets its separator back to match.
+					array[0] += Path.DirectorySeparatorChar;
 					TreeNodeCollection nodes = treeV.Nodes;
 					string[] array2 = array;
 					foreach (string s in array2)
@@ -282,6 +282,7 @@ namespace FormsApplication.ChildForms
 			treeV.LineColor = System.Drawing.Color.White;
 			treeV.Location = new System.Drawing.Point(0, 0);
 			treeV.Name = "treeV";
+			treeV.PathSeparator = Path.DirectorySeparatorChar.ToString();
 			treeV.Size = new System.Drawing.Size(294, 481);
 			treeV.TabIndex = 0;
 			treeV.BeforeCheck += new System.Windows.Forms.TreeViewCancelEventHandler(treeV_BeforeExpand);

@@ -245,6 +245,7 @@ namespace FormsApplication.ChildForms
 					{
 						case ImgList.LoadObjects.NONE:
 						case ImgList.LoadObjects.IMAGE:
+						case ImgList.LoadObjects.DIRECTORY:
 							using (FileStream fs = File.OpenRead(imgList.Files[i]))
 							{
 								fs.CopyTo(ms);
@@ -252,6 +253,9 @@ namespace FormsApplication.ChildForms
 							break;
 						case ImgList.LoadObjects.ZIP_ARCHIVE:
 							imgList.ZipList[i].Extract(ms);
+							break;
+						case ImgList.LoadObjects.SOLID_ARCHIVE:
+							imageStreamSource.GetStream(imgList.Files[i], ImgList.LoadObjects.SOLID_ARCHIVE, imgList.ArcFilePath).WriteTo(ms);
 							break;
 					}
 
@@ -386,6 +390,7 @@ namespace FormsApplication.ChildForms
                             ms = imageStreamSource.GetStream(imgList.ZipList[index].FileName, ImgList.LoadObjects.ZIP_ARCHIVE, imgList.ArcFilePath);
                             break;
                         case ImgList.LoadObjects.IMAGE:
+                        case ImgList.LoadObjects.DIRECTORY:
                             ms = imageStreamSource.GetStream(imgList.Files[index], ImgList.LoadObjects.IMAGE);
                             break;
                     }

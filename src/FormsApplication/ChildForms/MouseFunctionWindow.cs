@@ -1,25 +1,26 @@
 /*
- * Loads the main form's current mouse settings into the dialog and returns the user's choices
- * through two properties. The constructor localises the controls and relabels the four wheel
- * actions. It binds each combo to a table of action IDs and names, then selects the current action
+ * Loads the caller's mouse settings into the dialog and returns the user's choices
+ * through two properties. The constructor localises the controls. It binds each combo to a table of action IDs and names, then selects the current action
  * by array position. OK copies the thirteen selections and the sensitivity into the properties and
  * closes with an OK result. Cancel closes without touching them.
  */
 using System;
 using System.Data;
 using System.Windows.Forms;
-using ImgViewer_Root;
 
 namespace FormsApplication.ChildForms
 {
     public partial class MouseFunctionWindow : Form
     {
-        public MouseFunctionWindow()
+        public MouseFunctionWindow(SettingsMain.MouseButtonFunction[] mouseButtonFunctions, int wheelSensibility)
         {
             InitializeComponent();
 
-            var mouseButtonFunctions = MainForm.MouseButtonFunctions;
-            var functionStrings = MouseFunctionStrings;
+            MouseButtonFunctions = (SettingsMain.MouseButtonFunction[])mouseButtonFunctions.Clone();
+            // One name per MouseButtonFunction up to ZOOM_OUT; the wheel values have none, so they get no row.
+            var functionStrings = new[] { Properties.Resources.CMD_NONE, Properties.Resources.MENU_CONTEXT, Properties.Resources.MENU_REGION_SELECT,
+                Properties.Resources.MENU_MOUSEGESTURE, Properties.Resources.MENU_SCROLL_BIG_IMAGE, Properties.Resources.CMD_NEXT_FILE, Properties.Resources.CMD_PREV_FILE,
+                Properties.Resources.CMD_NEXT_DIR, Properties.Resources.CMD_PREV_DIR, Properties.Resources.CMD_FULLSCREEN, Properties.Resources.CMD_ZOOM_IN, Properties.Resources.CMD_ZOOM_OUT };
 
             // These are gathered so their fonts can be replaced with the form font after the
             // combos are filled.
@@ -38,19 +39,12 @@ namespace FormsApplication.ChildForms
                 comboCOnly, comboCShift, comboCW, comboWheelUp, comboWheelDown, comboWheelUpShift, comboWheelDownShift
             };
 
-            SetSettingsDelegate.SetCulture(CultureInfo, this.Controls, this.Text);
-
-            var wheelUp = Strings.GetWord($"{SettingsMain.MouseButtonFunction.WheelUp}", CultureInfo);
-            var wheelDown = Strings.GetWord($"{SettingsMain.MouseButtonFunction.WheelDown}", CultureInfo);
-            var wheelUpShift = Strings.GetWord($"{SettingsMain.MouseButtonFunction.WheelUpShift}", CultureInfo);
-            var wheelDownShift = Strings.GetWord($"{SettingsMain.MouseButtonFunction.WheelDownShift}", CultureInfo);
-
-            // A wheel entry is relabelled only when a translation exists, so an empty result keeps
-            // the existing text; a translation "Zoom" would become "↑ Zoom".
-            if (wheelUp != string.Empty) functionStrings[(int)SettingsMain.MouseButtonFunction.WheelUp] = $"↑ {wheelUp}";
-            if (wheelDown != string.Empty) functionStrings[(int)SettingsMain.MouseButtonFunction.WheelDown] = $"↓ {wheelDown}";
-            if (wheelUpShift != string.Empty) functionStrings[(int)SettingsMain.MouseButtonFunction.WheelUpShift] = $"Shift + ↑ {wheelUpShift}";
-            if (wheelDownShift != string.Empty) functionStrings[(int)SettingsMain.MouseButtonFunction.WheelDownShift] = $"Shift + ↓ {wheelDownShift}";
+            Text = Properties.Resources.MENU_MOUSE_FUNCTION;
+            var labelTexts = new[] { Properties.Resources.STR_L_MOUSE, Properties.Resources.STR_R_MOUSE, Properties.Resources.STR_C_MOUSE, Properties.Resources.STR_MOUSESINGLE,
+                Properties.Resources.STR_MOUSESHIFT, Properties.Resources.STR_DOUBLE_CLICK, Properties.Resources.STR_WHEEL_UPSIDE, Properties.Resources.STR_WHEEL_DOWNSIDE, Properties.Resources.STR_WHEEL_SENSIBILITY };
+            for (int i = 0; i < labels.Length; i++) labels[i].Text = labelTexts[i];
+            buttonOK.Text = Properties.Resources.STR_BUTTON_OK;
+            buttonCancel.Text = Properties.Resources.STR_BUTTON_CANCEL;
 
             for (int to = 0; to < combos.Length; to++)
             {
@@ -64,7 +58,7 @@ namespace FormsApplication.ChildForms
 
             // The stored sensitivity is a multiple of 120 and is shown as a step count, so 240
             // shows as 2. Value must fall within 1 to 3, or the setter throws.
-            numWheelSensibility.Value = ((decimal)MainForm.WheelSensibility) / 120;
+            numWheelSensibility.Value = ((decimal)wheelSensibility) / 120;
 
             // Rows are added only for non-empty names, and ID keeps the original index, so names
             // ["A", "", "C"] give rows (0, A) and (2, C).
@@ -90,14 +84,13 @@ namespace FormsApplication.ChildForms
                 cb.DisplayMember = "Func";
                 cb.ValueMember = "ID";
                 mf = mouseButtonFunctions[targetIndex];
-                cb.SelectedValue = mf;
+                cb.SelectedValue = (int)mf; // the ID column holds the enum as its underlying int
             }
         }
 
 
         /// <summary>
-        /// ButtonOK_Click writes into this array in place, so the caller must assign one with at
-        /// least 13 entries first.
+        /// A copy of the caller's array; ButtonOK_Click writes the choices into it in place.
         /// </summary>
         public SettingsMain.MouseButtonFunction[] MouseButtonFunctions { get; set; }
         public int WheelSensibility { get; set; }

@@ -41,6 +41,8 @@ namespace FormsApplication.ChildForms
 
             //■ DataGridViewCellStyle.Font が拡大率の影響を受けない不具合対策
             dgMouseGestures.DefaultCellStyle.Font = dgMouseGestures.ColumnHeadersDefaultCellStyle.Font = new Font(dgMouseGestures.DefaultCellStyle.Font.Name, dgMouseGestures.DefaultCellStyle.Font.Size * fontScale);
+            // Mono draws no text in a row lower than the font plus its padding.
+            dgMouseGestures.RowTemplate.Height = Math.Max(dgMouseGestures.RowTemplate.Height, dgMouseGestures.DefaultCellStyle.Font.Height + 4);
             //======================================================================================================================
             Text = Properties.Resources.MENU_MOUSEGESTURE;
             checkUseMouseGes.Text = Properties.Resources.MSG_USE_MOUSE_GESTURE;
@@ -68,7 +70,7 @@ namespace FormsApplication.ChildForms
                     mg.Set(MouseGesture.FromTenkeys(dat.Value));
                     var keyval = mg.ToString();
 
-                    dgMouseGestures.Rows.Add(name, keyval);
+                    dgMouseGestures.Rows[dgMouseGestures.Rows.Add(name, keyval)].Tag = dat.Key;
                 }
             }
         }
@@ -94,11 +96,9 @@ namespace FormsApplication.ChildForms
 
                 dgMouseGestures.Rows[e.RowIndex].Cells[1].Value = keys;
 
-                // The grid row index is used as the entry's position in GestureData's enumeration
-                // order.
-                var data = MainForm.Instance.MouseGes.GestureData.Where((dat, index) => index == e.RowIndex).FirstOrDefault();
-                // FirstOrDefault returns a default pair with a null Key when no entry has that
-                // position.
+                // Each row's Tag holds its command's key.
+                var data = MainForm.Instance.MouseGes.GestureData.Where(dat => dat.Key == (string)dgMouseGestures.Rows[e.RowIndex].Tag).FirstOrDefault();
+                // FirstOrDefault returns a default pair with a null Key when no entry has that key.
                 if (data.Key == null)
                 {
                     return;

@@ -1,11 +1,10 @@
-using ImgListLib.Collection;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
 using System.Xml.Linq;
 using System.IO;
-using static ImgListLib.Collection.ImgList;
+using static FormsApplication.ImgList;
 
 namespace FormsApplication.DataClasses
 {
@@ -86,9 +85,9 @@ namespace FormsApplication.DataClasses
                                 shortPath = Path.GetFileName(Path.GetDirectoryName(FilePath)) + "/" + Path.GetFileName(FilePath);
                                 break;
 
-                            case LoadObjects.ARCHIVE:
-                            case LoadObjects.VIDEO:
-                            case LoadObjects.COMBINATION:
+                            case LoadObjects.NORMAL_ARCHIVE:
+                            case LoadObjects.ZIP_ARCHIVE:
+                            case LoadObjects.SOLID_ARCHIVE:
                                 shortPath = Path.GetFileName(FilePath) + (!string.IsNullOrEmpty(OpenTarget) ? "/" + OpenTarget : string.Empty);
                                 break;
 
@@ -162,9 +161,9 @@ namespace FormsApplication.DataClasses
                     targets = Target.Where(d => Path.GetDirectoryName(Path.GetFullPath(d.FilePath)) == Path.GetDirectoryName(Path.GetFullPath(path_))).ToList();
                     targets = targets.Where(d => MainForm.Instance.PredictLoadObject(d.FilePath) == LoadObjects.IMAGE).ToList();
                     break;
-                case LoadObjects.ARCHIVE:
-                case LoadObjects.VIDEO:
-                case LoadObjects.COMBINATION:
+                case LoadObjects.NORMAL_ARCHIVE:
+                case LoadObjects.ZIP_ARCHIVE:
+                case LoadObjects.SOLID_ARCHIVE:
                     if (string.IsNullOrEmpty(path_))
                     {
                         targets = new List<TargetC>();
@@ -173,7 +172,7 @@ namespace FormsApplication.DataClasses
                     {
                         targets = Target.Where(d => Path.GetFullPath(d.FilePath) == Path.GetFullPath(path_)).ToList();
                     }
-                    targets = targets.Where(d => MainForm.Instance.PredictLoadObject(d.FilePath) != LoadObjects.NULL).ToList();
+                    targets = targets.Where(d => MainForm.Instance.PredictLoadObject(d.FilePath) != LoadObjects.NONE).ToList();
                     break;
                 default:
                     return;

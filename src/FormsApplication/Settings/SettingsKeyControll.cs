@@ -233,23 +233,14 @@ namespace FormsApplication.Settings
 
         public void LoadFrom(ToolStripMenuItem mi_)
         {
-            if (mi_.ShortcutKeys != Keys.None)
+            // None is kept too: a cleared shortcut must not give way to the default at the next start
+            if (KeyBinds.ContainsKey(mi_.Name))
             {
-                if (KeyBinds.ContainsKey(mi_.Name))
-                {
-                    KeyBinds[mi_.Name] = (int)mi_.ShortcutKeys;
-                }
-                else
-                {
-                    KeyBinds.Add(mi_.Name, (int)mi_.ShortcutKeys);
-                }
+                KeyBinds[mi_.Name] = (int)mi_.ShortcutKeys;
             }
             else
             {
-                if (KeyBinds.ContainsKey(mi_.Name))
-                {
-                    KeyBinds.Remove(mi_.Name);
-                }
+                KeyBinds.Add(mi_.Name, (int)mi_.ShortcutKeys);
             }
         }
     }
