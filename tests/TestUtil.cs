@@ -97,12 +97,12 @@ namespace FormsApplication.Tests
         /// Acts on the next modal form of type T that opens (e.g. sets its controls and clicks OK).
         /// Call before the code that shows it.
         /// </summary>
-        public static void Answer<T>(Action<T> act) where T : Form
+        public static void Answer<T>(Action<T> act, Func<T, bool> which = null) where T : Form
         {
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                var f = Application.OpenForms.OfType<T>().FirstOrDefault(d => d.Visible);
+                var f = Application.OpenForms.OfType<T>().FirstOrDefault(d => d.Visible && (which == null || which(d)));
                 if (f == null)
                     return;
                 timer.Stop();

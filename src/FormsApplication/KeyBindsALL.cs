@@ -52,7 +52,7 @@ namespace FormsApplication
             }
             foreach (var mp in menuPair)
             {
-                dataGridView1.Rows.Add(mp.Icon, mp.Text, GetString(mp.Menu.ShortcutKeys));
+                dataGridView1.Rows.Add(mp.Icon ?? new Bitmap(1, 1), mp.Text, GetString(mp.Menu.ShortcutKeys));
             }
         }
 
@@ -162,6 +162,7 @@ namespace FormsApplication
                 this.ColumnMenu,
                 this.ColumnKey});
             cellStyle.BackColor = Color.FromArgb(32, 32, 32);
+            cellStyle.Font = Control.DefaultFont;
             cellStyle.ForeColor = Color.Silver;
             cellStyle.SelectionBackColor = SystemColors.Highlight;
             cellStyle.SelectionForeColor = SystemColors.HighlightText;
@@ -172,12 +173,11 @@ namespace FormsApplication
             this.dataGridView1.Name = "dataGridView1";
             this.dataGridView1.RowHeadersVisible = false;
             this.dataGridView1.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
-            this.dataGridView1.Size = new Size(436, 397);
+            this.dataGridView1.Size = new Size(536, 397);
             this.dataGridView1.TabIndex = 0;
             // 
             // ColumnIcon
             // 
-            this.ColumnIcon.DefaultCellStyle.NullValue = null;
             this.ColumnIcon.HeaderText = "";
             this.ColumnIcon.Name = "ColumnIcon";
             this.ColumnIcon.ReadOnly = true;
@@ -200,7 +200,7 @@ namespace FormsApplication
             // 
             this.buttonSet.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.buttonSet.FlatStyle = FlatStyle.Flat;
-            this.buttonSet.Location = new Point(258, 419);
+            this.buttonSet.Location = new Point(358, 419);
             this.buttonSet.Name = "buttonSet";
             this.buttonSet.Size = new Size(92, 23);
             this.buttonSet.TabIndex = 1;
@@ -210,7 +210,7 @@ namespace FormsApplication
             // 
             this.buttonCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.buttonCancel.FlatStyle = FlatStyle.Flat;
-            this.buttonCancel.Location = new Point(356, 419);
+            this.buttonCancel.Location = new Point(456, 419);
             this.buttonCancel.Name = "buttonCancel";
             this.buttonCancel.Size = new Size(92, 23);
             this.buttonCancel.TabIndex = 2;
@@ -219,7 +219,7 @@ namespace FormsApplication
             // KeyBindsALL
             // 
             this.BackColor = Color.FromArgb(32, 32, 32);
-            this.ClientSize = new Size(460, 454);
+            this.ClientSize = new Size(560, 454);
             this.Controls.Add(this.dataGridView1);
             this.Controls.Add(this.buttonSet);
             this.Controls.Add(this.buttonCancel);

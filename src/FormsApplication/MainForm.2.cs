@@ -129,6 +129,7 @@ namespace FormsApplication
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             listViewThum.Visible = false;
+            listViewThum.VirtualListSize = 0;   // Mono would ask for its focused item after thum is disposed
 
             bgWorker.CancelAsync();
             fileList.CacheStop = true;
@@ -152,6 +153,7 @@ namespace FormsApplication
             var osdsetting = new SettingOSDbutton();
             foreach (PictureBox pb in OsdButtons.Pictures)
             {
+                pb.Visible = true; // Mono moves a hidden anchored button to its place only when it is shown
                 osdsetting.LoadFrom(pb, panel.Size, ConstC.OsdWindowBaseSize);
             }
             osdsetting.SaveFile();

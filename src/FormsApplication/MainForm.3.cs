@@ -840,7 +840,7 @@ namespace FormsApplication
                         var wpfi1 = new WPFIntegrate();
 
                         // Adobe Photoshopで作られた遅いjpegファイルに対応するには、System.Drawing.Bitmap.Saveは使えない。こちらを使う。
-                        wpfi1.SaveImage(str_, pic_, System.Drawing.Imaging.ImageFormat.Jpeg, 95f);
+                        try { wpfi1.SaveImage(str_, pic_, System.Drawing.Imaging.ImageFormat.Jpeg, 95f); } catch (FileNotFoundException) { MessageBox.Show(Resources.MSG_ERROR_CANNOT_SAVE_ZIPPDF); } // no WPF (Mono)
                         break;
                     case ".PNG":
                         // ToArrayだけだと、正常にビューワーに読み込まれない。
@@ -856,7 +856,7 @@ namespace FormsApplication
                     case ".HDP":
                         // WIC形式でディスクに画像ファイルを保存する。
                         var wpfi2 = new WPFIntegrate();
-                        wpfi2.SaveImage(str_, pic_, System.Drawing.Imaging.ImageFormat.MemoryBmp, 1f);
+                        try { wpfi2.SaveImage(str_, pic_, System.Drawing.Imaging.ImageFormat.MemoryBmp, 1f); } catch (FileNotFoundException) { MessageBox.Show(Resources.MSG_ERROR_CANNOT_SAVE_ZIPPDF); } // no WPF (Mono)
                         break;
                 }
 

@@ -223,8 +223,8 @@ namespace FormsApplication
             );
             files.AddRange(fileList);
             listViewThum.VirtualListSize = files.Count;
-            lvItemCollection = new ListView.ListViewItemCollection(listViewThum);
-            lvItemSelection = new ListView.SelectedIndexCollection(listViewThum);
+            lvItemCollection = listViewThum.Items;
+            lvItemSelection = listViewThum.SelectedIndices;
             listViewThum.ContextMenuStrip = (listViewThum.VirtualListSize > 0 && (this.fileList.LoadObject == ImgList.LoadObjects.IMAGE || this.fileList.LoadObject == ImgList.LoadObjects.DIRECTORY)) ? contextMenuStrip1 : null;
             listViewThum.LabelEdit = this.fileList.LoadObject == ImgList.LoadObjects.IMAGE || this.fileList.LoadObject == ImgList.LoadObjects.DIRECTORY;
         }
@@ -355,6 +355,7 @@ namespace FormsApplication
         /// </summary>
         private void LoadComplete(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
+            listViewThum.Invalidate();
         }
 
 
@@ -439,7 +440,8 @@ namespace FormsApplication
                 return;
             }
             string source = files[e.Item].Name;
-            string dest = Path.Combine(Path.GetDirectoryName(files[e.Item].Name), e.Label);
+            // Mono's label editor ends the text with the Enter that closes it
+            string dest = Path.Combine(Path.GetDirectoryName(files[e.Item].Name), e.Label.TrimEnd('\r', '\n'));
             var converted = false;
             string errorMsg = string.Empty;
             if (source == dest)

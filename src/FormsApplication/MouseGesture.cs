@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using System.Windows.Forms;
 
 namespace FormsApplication
 {
@@ -28,7 +27,7 @@ namespace FormsApplication
             { Direction.Up, '↑' }, { Direction.Down, '↓' }, { Direction.Left, '←' }, { Direction.Right, '→' },
         };
 
-        private Point last;
+        private Point? last;
 
         public List<Direction> Value { get; set; } = new List<Direction>();
 
@@ -38,17 +37,18 @@ namespace FormsApplication
         public int Interval { get; set; } = 20;
 
         /// <summary>
-        /// 記録を始める（起点は現在のポインタ位置）
+        /// 記録を始める（起点は次に Moving へ渡される位置）
         /// </summary>
         public void Start()
         {
             Value = new List<Direction>();
-            last = Cursor.Position;
+            last = null;
         }
 
         public void Moving(Point screenPoint)
         {
-            int dx = screenPoint.X - last.X, dy = screenPoint.Y - last.Y;
+            if (last == null) last = screenPoint;
+            int dx = screenPoint.X - last.Value.X, dy = screenPoint.Y - last.Value.Y;
             if (dx * dx + dy * dy < Interval * Interval) return;
 
             var dir = Math.Abs(dx) > Math.Abs(dy) ? (dx > 0 ? Direction.Right : Direction.Left)

@@ -141,6 +141,7 @@ namespace FormsApplication.ChildForms
 			// Clearing first removes the placeholder and any older contents, so each expansion
 			// shows the disk as it is now.
 			parent.Nodes.Clear();
+			fullpath = NodePath(fullpath);
 			// Folders and archives are read in separate try blocks. If reading the folders fails,
 			// for example when access is denied, the archives are still listed, and each failure
 			// just leaves its part empty.
@@ -193,6 +194,10 @@ namespace FormsApplication.ChildForms
 			}
 		}
 
+		// A drive root joined with the separator doubles it ("C:\\x", "//x"); Mono reads "//x" as a
+		// network path, so the double separator is made single.
+		private string NodePath(string fullPath) => fullPath.Replace(treeV.PathSeparator + treeV.PathSeparator, treeV.PathSeparator);
+
 		private void treeV_BeforeExpand(object sender, TreeViewCancelEventArgs e)
 		{
 			ExpandChild(e.Node, e.Node.FullPath);
@@ -204,7 +209,7 @@ namespace FormsApplication.ChildForms
 			// window.
 			if (!e.Alt && !e.Control && e.KeyCode == Keys.Return && treeV.SelectedNode != null)
 			{
-				MainForm.Instance.GetFilesListAndLoadImage(treeV.SelectedNode.FullPath, null);
+				MainForm.Instance.GetFilesListAndLoadImage(NodePath(treeV.SelectedNode.FullPath), null);
 				// Focus is taken back so keyboard browsing can go on in this dialog.
 				Focus();
 			}
@@ -236,7 +241,7 @@ namespace FormsApplication.ChildForms
 				// selected one.
 				if (nodeAt.IsSelected)
 				{
-					MainForm.Instance.GetFilesListAndLoadImage(nodeAt.FullPath, null);
+					MainForm.Instance.GetFilesListAndLoadImage(NodePath(nodeAt.FullPath), null);
 					Focus();
 				}
 				break;

@@ -34,6 +34,7 @@ namespace FormsApplication.ChildForms
             trail.Clear();
             trail.Add(e.Location);
             MouseGesture.Start();
+            MouseGesture.Moving(PointToScreen(e.Location));
         }
 
         protected override void OnMouseMove(MouseEventArgs e)

@@ -17,14 +17,14 @@ namespace FormsApplication.ChildForms
     public class SetWallDialog : Form
     {
         private readonly bool imageLoaded;
-        private readonly NumericUpDown numericWall = new NumericUpDown { Minimum = 1, Maximum = 99, Width = 60 };
-        private readonly ComboBox comboPosition = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 200 };
-        private readonly RadioButton radioEnlargeAll = new RadioButton { AutoSize = true };
-        private readonly RadioButton radioEnlargeLarge = new RadioButton { AutoSize = true, Checked = true };
-        private readonly Button buttonCreate = new Button { AutoSize = true };
-        private readonly Button buttonLoad = new Button { AutoSize = true };
-        private readonly Button buttonDelete = new Button { AutoSize = true };
-        private readonly Button buttonClose = new Button { AutoSize = true };
+        private readonly NumericUpDown numericWall = new NumericUpDown { Minimum = 1, Maximum = 99, Location = new Point(130, 12), Width = 60 };
+        private readonly ComboBox comboPosition = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(130, 42), Width = 160 };
+        private readonly RadioButton radioEnlargeAll = new RadioButton { Location = new Point(10, 20), Width = 255 };
+        private readonly RadioButton radioEnlargeLarge = new RadioButton { Location = new Point(10, 44), Width = 255, Checked = true };
+        private readonly Button buttonCreate = new Button { Location = new Point(12, 157), Width = 68 };
+        private readonly Button buttonLoad = new Button { Location = new Point(84, 157), Width = 68 };
+        private readonly Button buttonDelete = new Button { Location = new Point(156, 157), Width = 68 };
+        private readonly Button buttonClose = new Button { Location = new Point(228, 157), Width = 68 };
 
         public string WallPath => Path.Combine(ConstC.AppDataPath, Resources.WALLPAPER_NAME + numericWall.Value + Resources.WALLPAPER_EXT);
 
@@ -40,8 +40,7 @@ namespace FormsApplication.ChildForms
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = MinimizeBox = false;
             ShowInTaskbar = false;
-            AutoSize = true;
-            AutoSizeMode = AutoSizeMode.GrowAndShrink;
+            ClientSize = new Size(308, 194);
 
             foreach (var pos in Enum.GetValues(typeof(PositionCalculation.Positions)))
             {
@@ -55,24 +54,12 @@ namespace FormsApplication.ChildForms
             buttonDelete.Text = Resources.STR_BUTTON_DELETEWALL;
             buttonClose.Text = Resources.STR_BUTTON_CLOSE;
 
-            var enlarge = new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, AutoSize = true, Dock = DockStyle.Fill };
-            enlarge.Controls.AddRange(new Control[] { radioEnlargeAll, radioEnlargeLarge });
-            var groupEnlarge = new GroupBox { Text = Resources.STR_ENLARGE_OPTION, AutoSize = true, Width = 300 };
-            groupEnlarge.Controls.Add(enlarge);
-
-            var buttons = new FlowLayoutPanel { AutoSize = true };
-            buttons.Controls.AddRange(new Control[] { buttonCreate, buttonLoad, buttonDelete, buttonClose });
-
-            var table = new TableLayoutPanel { ColumnCount = 2, AutoSize = true, Padding = new Padding(8) };
-            table.Controls.Add(new Label { Text = Resources.STR_WALLNUMBER, AutoSize = true, Anchor = AnchorStyles.Left }, 0, 0);
-            table.Controls.Add(numericWall, 1, 0);
-            table.Controls.Add(new Label { Text = Resources.STR_IMAGE_LOCATION, AutoSize = true, Anchor = AnchorStyles.Left }, 0, 1);
-            table.Controls.Add(comboPosition, 1, 1);
-            table.Controls.Add(groupEnlarge, 0, 2);
-            table.SetColumnSpan(groupEnlarge, 2);
-            table.Controls.Add(buttons, 0, 3);
-            table.SetColumnSpan(buttons, 2);
-            Controls.Add(table);
+            var groupEnlarge = new GroupBox { Text = Resources.STR_ENLARGE_OPTION, Location = new Point(12, 74), Size = new Size(284, 72) };
+            groupEnlarge.Controls.AddRange(new Control[] { radioEnlargeAll, radioEnlargeLarge });
+            Controls.AddRange(new Control[] {
+                new Label { Text = Resources.STR_WALLNUMBER, Location = new Point(12, 15), AutoSize = true }, numericWall,
+                new Label { Text = Resources.STR_IMAGE_LOCATION, Location = new Point(12, 45), AutoSize = true }, comboPosition,
+                groupEnlarge, buttonCreate, buttonLoad, buttonDelete, buttonClose });
 
             numericWall.ValueChanged += (s, e) => UpdateButtons();
             buttonCreate.Click += ButtonCreate_Click;
