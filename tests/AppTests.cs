@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -26,6 +27,18 @@ namespace FormsApplication.Tests
                 Assert.True(form.IsDisposed || !form.Visible);
                 Assert.NotEmpty(Directory.GetFiles(ConstC.AppDataPath));
             });
+        }
+
+        // J3: "-nl -min" creates the form minimised without a taskbar entry, and the process ends.
+        [Fact]
+        public void MinimisedStartEnds()
+        {
+            var exe = typeof(MainForm).Assembly.Location;
+            using (var p = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" -nl -min") { UseShellExecute = false }))
+            {
+                Assert.True(p.WaitForExit(30000));
+                Assert.Equal(0, p.ExitCode);
+            }
         }
     }
 }

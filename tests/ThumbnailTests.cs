@@ -74,9 +74,13 @@ namespace FormsApplication.Tests
             {
                 var f = Start();
                 var dir = Folder();
+                File.WriteAllText(Path.Combine(dir, "z0.png"), "not an image");
+                File.Copy(Path.Combine(dir, "z0.png"), Path.Combine(dir, "z1.png"));
                 Open(f, dir);
                 ShowThumbs(f);
                 AssertThumbs(f);
+                Assert.Equal(0, Centre(Thum(f), 4).A);     // pages that fail get the shared blank, which stays usable
+                Assert.True(Get<Image>(f, "nullImg").Width > 0);
 
                 Answer<ThumbSizeWindow>(w =>
                 {
@@ -121,7 +125,8 @@ namespace FormsApplication.Tests
                 ShowThumbs(f);
                 Assert.Same(Get<ContextMenuStrip>(f, "contextMenuStrip1"), List(f).ContextMenuStrip);
 
-                Call(f, "ListViewThum_AfterLabelEdit", List(f), new LabelEditEventArgs(1, "q.png"));
+                // Mono's label editor hands the name with the Enter that ends the edit
+                Call(f, "ListViewThum_AfterLabelEdit", List(f), new LabelEditEventArgs(1, "q.png\n"));
                 Assert.True(File.Exists(Path.Combine(dir, "q.png")));
                 Assert.False(File.Exists(Path.Combine(dir, "p1.png")));
 

@@ -83,6 +83,7 @@ namespace FormsApplication.ChildForms
 			this.Target.DefaultCellStyle = dataGridViewCellStyle2;
 			this.Target.HeaderText = "";
 			this.Target.Name = "Target";
+			this.Target.ReadOnly = true;
 			// 
 			// FilePath
 			// 
