@@ -67,7 +67,7 @@ namespace FormsApplication.ChildForms
             table.Controls.Add(label(Resources.STR_VERTICAL), 0, 4);
             table.Controls.Add(numericHeight, 1, 4);
             table.Controls.Add(checkAspect, 0, 5);
-            var buttons = new FlowLayoutPanel { AutoSize = true };
+            var buttons = new FlowLayoutPanel { AutoSize = true, WrapContents = false };
             buttons.Controls.AddRange(new Control[] { buttonOK, buttonSave, buttonCancel });
             table.Controls.Add(buttons, 0, 6);
             table.SetColumnSpan(buttons, 3);
