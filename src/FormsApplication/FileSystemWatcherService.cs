@@ -62,8 +62,10 @@ namespace FormsApplication
             FileExt = filesExt;
             // Distinct stops a pattern found in both lists from getting two watchers, which would
             // raise every event twice. Each entry is used as a Filter, so it must be a wildcard
-            // pattern such as "*.png".
-            var exts = FileExt.IMG_SEARCH.Concat(FileExt.SUSIE_SEARCH).Distinct().ToList();
+            // pattern such as "*.png". Where file names are case-sensitive (Mono on Linux) the
+            // lower-case pattern gets its own watcher too.
+            var exts = FileExt.IMG_SEARCH.Concat(FileExt.SUSIE_SEARCH)
+                .SelectMany(d => Path.DirectorySeparatorChar == '/' ? new[] { d, d.ToLower() } : new[] { d }).Distinct().ToList();
             foreach (var ext in exts)
             {
                 // Created with no Path and not raising events; StartFileWatcher gives it a folder

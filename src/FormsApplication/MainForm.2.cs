@@ -255,6 +255,8 @@ namespace FormsApplication
                 case ImgList.LoadObjects.NORMAL_ARCHIVE:
                 case ImgList.LoadObjects.ZIP_ARCHIVE:
                 case ImgList.LoadObjects.SOLID_ARCHIVE:
+                    // 全削除で閉じた書庫（パスなし）は記録しない
+                    if (string.IsNullOrEmpty(fileList.ArcFilePath)) return;
                     history.Add(fileList.LoadObject, fileList.ArcFilePath, fileList.SelectedName);
                     break;
                 case ImgList.LoadObjects.CLIPBOARD:

@@ -658,6 +658,7 @@ namespace FormsApplication{
 
 		private void GetImagesFromClip(bool reload, bool windowFixed) {
 			if (reload) {
+				this.range.ClearRange();
 				this.ClearNativeImages(this.ImgDatas);
 				this.ImgDatas.NativeImage[0] =
 					this.ClipImage != null ? (Image) this.ClipImage.Clone() : null;

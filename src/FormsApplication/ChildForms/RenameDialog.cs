@@ -34,7 +34,7 @@ namespace FormsApplication.ChildForms
             for (int i = 0; i < namesWithoutExtension.Count; i++)
             {
                 var name = namesWithoutExtension[i];
-                var check = new CheckBox { AutoSize = true, Checked = namesWithoutExtension.Count == 1, Anchor = AnchorStyles.Left };
+                var check = new CheckBox { AutoSize = true, Anchor = AnchorStyles.Left };
                 var text = new TextBox { Text = name, Width = 300 };
                 text.TextChanged += (s, e) => check.Checked = text.Text != name;
                 checks.Add(check);

@@ -69,9 +69,9 @@ namespace FormsApplication.ChildForms
             table.Controls.Add(checkAspect, 0, 5);
             var buttons = new FlowLayoutPanel { AutoSize = true, WrapContents = false };
             buttons.Controls.AddRange(new Control[] { buttonOK, buttonSave, buttonCancel });
-            table.Controls.Add(buttons, 0, 6);
-            table.SetColumnSpan(buttons, 3);
-            Controls.Add(table);
+            var outer = new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, WrapContents = false, AutoSize = true };
+            outer.Controls.AddRange(new Control[] { table, buttons });
+            Controls.Add(outer);
 
             numericRatio.ValueChanged += (s, e) => Sync(() =>
             {
