@@ -240,6 +240,16 @@ namespace FormsApplication.Tests
                 Assert.True(File.Exists(Path.Combine(dest, "p2.png")));
                 Assert.False(File.Exists(Path.Combine(dest, "p1.png")));
                 Assert.Equal(2, Entries(zip).Length);
+
+                // a solid 7z is read through the reader path
+                var solid = Path.Combine(dir, "s.7z");
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("7z", "a -bd -ms=on s.7z b.png c.png") { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardOutput = true }).WaitForExit();
+                Open(f, solid);
+                Assert.Equal(ImgList.LoadObjects.SOLID_ARCHIVE, f.FileList.LoadObject);
+                AnswerTarget(1);
+                AnswerFolder(f, dest);
+                f.DoCommand("copyto");
+                Assert.True(File.Exists(Path.Combine(dest, "c.png")));
                 Exit(f);
             });
         }

@@ -80,7 +80,7 @@ namespace FormsApplication
                         {
                             using (var stream = new FileStream(tempPath, FileMode.Create, FileAccess.Write))
                             {
-                                var reader = ReaderFactory.OpenReader(fs);
+                                var reader = ArchiveFactory.OpenArchive(fs).ExtractAllEntries();
                                 while (reader.MoveToNextEntry())
                                 {
                                     if (reader.Entry.Key == sourceFile[i])
