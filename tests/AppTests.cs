@@ -1,4 +1,6 @@
 using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -39,6 +41,44 @@ namespace FormsApplication.Tests
                 Assert.True(p.WaitForExit(30000));
                 Assert.Equal(0, p.ExitCode);
             }
+        }
+    
+        // J33, J34, J35: menu bar and status bar hide (and stay hidden after a restart), GIF animation
+        // shows a GIF in the animation box only while on, a fixed window keeps its size for a larger image.
+        [Fact]
+        public void MenuStatusBarGifAnimationAndFixedWindow()
+        {
+            var dir = TestUtil.TempDir();
+            using (var bmp = new Bitmap(120, 90))
+                bmp.Save(Path.Combine(dir, "a.gif"), ImageFormat.Gif);
+            TestUtil.MakeImage(dir, "b.png", 500, 400, Color.Blue);
+            TestUtil.Ui(() =>
+            {
+                var form = TestUtil.Start();
+                TestUtil.Open(form, Path.Combine(dir, "a.gif"));
+                var gifBox = TestUtil.Get<PictureBox>(form, "picBoxGifAni");
+                Assert.True(gifBox.Visible);
+                form.EnableGirAnimeMenuItem.PerformClick();
+                Assert.False(gifBox.Visible);
+
+                form.FixWindowMenuItem.PerformClick();
+                var size = form.Size;
+                form.nextFileMenu.PerformClick();
+                TestUtil.Pump();
+                Assert.Equal("b.png", Path.GetFileName(form.FileList.SelectedName));
+                Assert.Equal(size, form.Size);
+
+                form.ShowMenuBarMenuItem.PerformClick();
+                form.ShowStatusBarMenuItem.PerformClick();
+                Assert.False(form.menuStrip.Visible || form.statusDisplay.Visible);
+                TestUtil.Exit(form);
+
+                form = TestUtil.Start(false);
+                Assert.False(form.menuStrip.Visible || form.statusDisplay.Visible);
+                Assert.False(form.Setting.ENABLE_GIF_ANIME);
+                Assert.True(form.Setting.WINDOW_FIXED);
+                TestUtil.Exit(form);
+            });
         }
     }
 }
