@@ -316,7 +316,7 @@ public static class ImageProcess
                     {
                         //ここでは、出力するImageのWidth,Heightを扱う
                         Rectangle outSize = getDstReacrangle(inBmp_, zoom_);
-                        outBmp = new Bitmap(outSize.Width, outSize.Height, inBmp_.PixelFormat);
+                        outBmp = new Bitmap(outSize.Width, outSize.Height, PixelFormat.Format32bppArgb);
                         using Graphics g = Graphics.FromImage(outBmp);
                         switch (interpolate_mode)
                         {

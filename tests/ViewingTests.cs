@@ -321,6 +321,27 @@ namespace FormsApplication.Tests
                 });
                 Assert.Equal(4, drawn.Distinct().Count());
 
+                // a JPEG (24-bit) zoomed away from 100% is shown on screen in its own colour
+                using (var bmp = new Bitmap(40, 30))
+                {
+                    using (var g = Graphics.FromImage(bmp))
+                        g.Clear(Color.Orange);
+                    bmp.Save(Path.Combine(dir, "o.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+                }
+                Click(f, "bilinearWithFilterMenuItem");
+                Open(f, Path.Combine(dir, "o.jpg"));
+                Assert.Equal(44, f.LoadDatas.ZoomedImage.Width);
+                Pump(300);
+                var box = Get<PictureBox>(f, "picBox1");
+                Color o;
+                using (var shot = new Bitmap(1, 1))
+                {
+                    using (var g = Graphics.FromImage(shot))
+                        g.CopyFromScreen(box.PointToScreen(new Point(box.Width / 2, box.Height / 2)), Point.Empty, shot.Size);
+                    o = shot.GetPixel(0, 0);
+                }
+                Assert.True(o.R > 230 && o.G > 140 && o.G < 190 && o.B < 40, o.ToString());
+
                 MakeImage(dir, "big.png", 3000, 200, Color.Red);
                 f.Setting.LIMIT_ZOOM = false;
                 f.comboZoom.SelectedItem = "100%";
