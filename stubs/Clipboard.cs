@@ -38,7 +38,7 @@ namespace FormsApplication
         {
             if (png == null)
             {
-                return Forms.Clipboard.GetDataObject();
+                return Forms.Clipboard.GetDataObject() ?? new Forms.DataObject();
             }
             using (var ms = new MemoryStream(png))
             using (var image = Image.FromStream(ms))

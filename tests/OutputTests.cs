@@ -4,6 +4,7 @@ using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
@@ -91,6 +92,14 @@ namespace FormsApplication.Tests
                 var path = Gradient();
                 Open(f, path);
                 Assert.True(Zoomed(f).Width < W);
+
+                // an empty clipboard: the program says it holds no image and keeps the page
+                typeof(MainForm).Assembly.GetType("FormsApplication.Clipboard").GetField("png", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+                string said = null;
+                Answer<Form>(b => { said = Get<string>(b, "msgbox_text"); b.DialogResult = DialogResult.OK; }, b => b.GetType().Name == "MessageBoxForm");
+                Call(f, "OpenClipMenuItem_Click", null, EventArgs.Empty);
+                Assert.Equal(Properties.Resources.MSG_CLIPBOARD_DATA_INVALID, said);
+                Assert.Equal(ImgList.LoadObjects.IMAGE, f.FileList.LoadObject);
 
                 AnswerConfirm(true);
                 Call(f, "SaveClipMenuItem_Click", null, EventArgs.Empty);
