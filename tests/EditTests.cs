@@ -250,6 +250,16 @@ namespace FormsApplication.Tests
                 AnswerFolder(f, dest);
                 f.DoCommand("copyto");
                 Assert.True(File.Exists(Path.Combine(dest, "c.png")));
+
+                // a non-solid 7z through the archive's entries
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("7z", "a -bd -ms=off n.7z a.png b.png") { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardOutput = true }).WaitForExit();
+                File.Delete(Path.Combine(dest, "a.png"));
+                Open(f, Path.Combine(dir, "n.7z"));
+                Assert.Equal(ImgList.LoadObjects.NORMAL_ARCHIVE, f.FileList.LoadObject);
+                AnswerTarget(0);
+                AnswerFolder(f, dest);
+                f.DoCommand("copyto");
+                Assert.Equal(File.ReadAllBytes(Path.Combine(dir, "a.png")), File.ReadAllBytes(Path.Combine(dest, "a.png")));
                 Exit(f);
             });
         }

@@ -66,9 +66,9 @@ namespace FormsApplication
                             using (var stream = new FileStream(tempPath, FileMode.Create, FileAccess.Write))
                             {
                                 ent.WriteTo(stream);
-                                Microsoft.VisualBasic.FileIO.FileSystem.CopyFile(tempPath, destFile[i], Microsoft.VisualBasic.FileIO.UIOption.AllDialogs, Microsoft.VisualBasic.FileIO.UICancelOption.DoNothing);
-                                System.IO.File.Delete(tempPath);
                             }
+                            Microsoft.VisualBasic.FileIO.FileSystem.CopyFile(tempPath, destFile[i], Microsoft.VisualBasic.FileIO.UIOption.AllDialogs, Microsoft.VisualBasic.FileIO.UICancelOption.DoNothing);
+                            System.IO.File.Delete(tempPath);
                         }
                     }
                     break;
