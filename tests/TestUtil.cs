@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -22,6 +23,7 @@ namespace FormsApplication.Tests
     {
         private const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
         private static readonly BlockingCollection<Action> queue = new BlockingCollection<Action>();
+        private static readonly List<System.Windows.Forms.Timer> answers = new List<System.Windows.Forms.Timer>();
 
         static TestUtil()
         {
@@ -40,7 +42,13 @@ namespace FormsApplication.Tests
                 {
                     try { action(); }
                     catch (Exception e) { error = e; }
-                    finally { done.Set(); }
+                    finally
+                    {
+                        // an answer that no form took ends with its test, not taking the next test's form
+                        answers.ForEach(t => t.Dispose());
+                        answers.Clear();
+                        done.Set();
+                    }
                 });
                 done.Wait();
             }
@@ -100,6 +108,7 @@ namespace FormsApplication.Tests
         public static void Answer<T>(Action<T> act, Func<T, bool> which = null) where T : Form
         {
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            answers.Add(timer);
             timer.Tick += (s, e) =>
             {
                 var f = Application.OpenForms.OfType<T>().FirstOrDefault(d => d.Visible && (which == null || which(d)));
