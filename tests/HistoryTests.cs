@@ -3,6 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -97,26 +98,32 @@ namespace FormsApplication.Tests
             });
         }
 
-        private static HttpListener Serve(string version, out string url)
+        // A plain HTTP server on its own thread: "/" answers the page with the version, any other path 404.
+        // (Mono's HttpListener leaves socket work on the thread pool that aborts the test host when the test
+        // domain unloads.)
+        private static TcpListener Serve(string version, out string url)
         {
-            var port = new Random().Next(20000, 40000);
-            url = "http://127.0.0.1:" + port + "/";
-            var listener = new HttpListener();
-            listener.Prefixes.Add(url);
+            var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
+            url = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/";
             new Thread(() =>
             {
-                while (listener.IsListening)
+                try
                 {
-                    try
-                    {
-                        var ctx = listener.GetContext();
-                        var body = Encoding.UTF8.GetBytes("<html><span class=\"version\">" + version + "</span></html>");
-                        ctx.Response.OutputStream.Write(body, 0, body.Length);
-                        ctx.Response.Close();
-                    }
-                    catch { }
+                    while (true)
+                        using (var client = listener.AcceptTcpClient())
+                        using (var stream = client.GetStream())
+                        {
+                            var reader = new StreamReader(stream, Encoding.ASCII);
+                            var path = reader.ReadLine().Split(' ')[1];
+                            while (reader.ReadLine() != "") { }
+                            var body = "<html><span class=\"version\">" + version + "</span></html>";
+                            var status = path == "/" ? "200 OK" : "404 Not Found";
+                            var bytes = Encoding.UTF8.GetBytes("HTTP/1.0 " + status + "\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n" + body);
+                            stream.Write(bytes, 0, bytes.Length);
+                        }
                 }
+                catch { }
             }) { IsBackground = true }.Start();
             return listener;
         }
@@ -125,8 +132,9 @@ namespace FormsApplication.Tests
         [Fact]
         public void UpdateCheckComparesWithPageFromSetting()
         {
-            using (var newer = Serve("1.0.1", out var newerUrl))
-            using (var same = Serve("1.0.0", out var sameUrl))
+            var newer = Serve("1.0.1", out var newerUrl);
+            var same = Serve("1.0.0", out var sameUrl);
+            try
             {
                 Assert.True(WebCheck.NewerVersion(new Version("1.0.0"), newerUrl));
                 Assert.False(WebCheck.NewerVersion(new Version("1.0.0"), sameUrl));
@@ -143,6 +151,11 @@ namespace FormsApplication.Tests
                     TestUtil.Exit(form);
                     Assert.Equal(form.Setting.VERCHECK_LASTDATE, TestUtil.Start(false).Setting.VERCHECK_LASTDATE);
                 });
+            }
+            finally
+            {
+                newer.Stop();
+                same.Stop();
             }
         }
 
