@@ -91,7 +91,7 @@ public class FakeTrackBar : PictureBox {
   [DefaultValue(6)]
   public int Thick {
     get; set;
-  }
+  } = 6;
 
   /// <summary>
   /// バーの向き(水平/垂直)
@@ -139,7 +139,8 @@ public class FakeTrackBar : PictureBox {
     using (Image img = new Bitmap(this.Width == 0 ? 1 : this.Width, this.Height == 0 ? 1 : this.Height)) {
       using (Graphics gfx = Graphics.FromImage(img)) {
         if (this.BackgroundImage == null)
-          gfx.FillRectangle(new SolidBrush(this.BackColor), this.ClientRectangle);
+          using (var back = new SolidBrush(this.BackColor))
+            gfx.FillRectangle(back, this.ClientRectangle);
         else
           gfx.DrawImage(this.BackgroundImage, this.ClientRectangle);
 
@@ -147,7 +148,8 @@ public class FakeTrackBar : PictureBox {
           // まず非選択色でバーを描く
           Point loc = new Point(margin, (this.Height - Thick) / 2);
           Size siz  = new Size(this.Width - 2 * margin, Thick);
-          gfx.FillRectangle(new SolidBrush(barColorUnselected), new Rectangle(loc.X + 2, loc.Y, siz.Width, siz.Height));
+          using (var unselected = new SolidBrush(barColorUnselected))
+            gfx.FillRectangle(unselected, new Rectangle(loc.X + 2, loc.Y, siz.Width, siz.Height));
 
           // 次に選択色でバーを描く
           Size siz2 = (maximum == minimum) ?
@@ -169,7 +171,8 @@ public class FakeTrackBar : PictureBox {
           // まず非選択色でバーを描く
           Point loc = new Point((this.Width - Thick) / 2, margin);
           Size siz  = new Size(Thick, this.Height - 2 * margin);
-          gfx.FillRectangle(new SolidBrush(barColorUnselected), new Rectangle(loc.X, loc.Y, siz.Width, siz.Height - 2));
+          using (var unselected = new SolidBrush(barColorUnselected))
+            gfx.FillRectangle(unselected, new Rectangle(loc.X, loc.Y, siz.Width, siz.Height - 2));
 
           // 次に選択色でバーを描く
           Size siz2 = (maximum == minimum) ?
@@ -202,7 +205,8 @@ public class FakeTrackBar : PictureBox {
 
     int val = PointToValue(e.Location) + minimum;
     this.Value = Math.Min(Math.Max(minimum, val), maximum);
-    OnPaint(new PaintEventArgs(this.CreateGraphics(), this.ClientRectangle));
+    using (var g = this.CreateGraphics())
+      OnPaint(new PaintEventArgs(g, this.ClientRectangle));
 
     base.OnMouseMove(e);
   }
@@ -215,7 +219,8 @@ public class FakeTrackBar : PictureBox {
 
     int val = PointToValue(e.Location) + minimum;
     this.Value = Math.Min(Math.Max(minimum, val), maximum);
-    OnPaint(new PaintEventArgs(this.CreateGraphics(), this.ClientRectangle));
+    using (var g = this.CreateGraphics())
+      OnPaint(new PaintEventArgs(g, this.ClientRectangle));
 
     base.OnMouseDown(e);
   }
@@ -242,7 +247,8 @@ public class FakeTrackBar : PictureBox {
     }
 
     this.value = value_;
-    OnPaint(new PaintEventArgs(this.CreateGraphics(), this.ClientRectangle));
+    using (var g = this.CreateGraphics())
+      OnPaint(new PaintEventArgs(g, this.ClientRectangle));
     OnValueChange(new EventArgs());
   }
 
@@ -253,7 +259,8 @@ public class FakeTrackBar : PictureBox {
     if (this.value > maximum)
       Value = maximum;
 
-    OnPaint(new PaintEventArgs(this.CreateGraphics(), this.ClientRectangle));
+    using (var g = this.CreateGraphics())
+      OnPaint(new PaintEventArgs(g, this.ClientRectangle));
   }
 
   private void SetMin(int value_) {
@@ -263,6 +270,7 @@ public class FakeTrackBar : PictureBox {
     if (this.value < minimum)
       Value = minimum;
 
-    OnPaint(new PaintEventArgs(this.CreateGraphics(), this.ClientRectangle));
+    using (var g = this.CreateGraphics())
+      OnPaint(new PaintEventArgs(g, this.ClientRectangle));
   }
 }

@@ -26,7 +26,9 @@ public static class ImageProcess
         Image? img = null;
         try
         {
-            using var file = new FileStream(filePath_, FileMode.Open, FileAccess.Read);
+            // GDI+ reads the stream for as long as the image lives, so the file is read into memory
+            // that stays with the image, and the file itself is closed at once.
+            var file = new MemoryStream(File.ReadAllBytes(filePath_));
             img = LoadWithGDI(file);
         }
         catch (Exception) { }
@@ -158,7 +160,7 @@ public static class ImageProcess
                     ConcatImage(concatImages, out Image outImage);
                     foreach (var item in concatImages)
                     {
-                        item.Dispose();
+                        item?.Dispose();
                     }
                     return outImage;
                 }
@@ -424,7 +426,7 @@ public static class ImageProcess
 
                     float weight = CalculateWeight(
                             (src_xf - sx) / kernelScale, sampleRange, interporate);
-                    if (weight < 0.00000001f)
+                    if (Math.Abs(weight) < 0.00000001f)
                         continue;
 
                     int srcidx = srcOffset + (ssx << 2);
@@ -468,7 +470,7 @@ public static class ImageProcess
 
                     float weight = CalculateWeight(
                             (src_yf - sy) / kernelScale, sampleRange, interporate);
-                    if (weight < 0.00000001f)
+                    if (Math.Abs(weight) < 0.00000001f)
                     {
                         continue;
                     }
@@ -576,7 +578,7 @@ public static class ImageProcess
             long address = -1;
             s.Seek(startAddr, SeekOrigin.Begin);
             var buf = new List<byte>();
-            while (s.Position < searchLength || s.Position < s.Length)
+            while (s.Position < searchLength && s.Position < s.Length)
             {
                 var rb = s.ReadByte();
                 if (rb == -1)
@@ -623,11 +625,10 @@ public static class ImageProcess
         {
             return null;
         }
-        byte[] buf = new byte[(readEoiTop - readSoiTop) - 1];
+        byte[] buf = new byte[(readEoiTop - readSoiTop) + 2];
         s.Seek(readSoiTop, SeekOrigin.Begin);
         s.Read(buf, 0, buf.Length);
-        MemoryStream jpgStream = new MemoryStream();
-        jpgStream.Write(buf, 0, buf.Length);
+        MemoryStream jpgStream = new MemoryStream(buf);
         try
         {
             return Image.FromStream(jpgStream);
@@ -659,9 +660,9 @@ public static class ImageProcess
     {
         try
         {
-            Image image = Image.FromStream(s);
-            //Exifデータの存在確認
-            if (image.PropertyIdList.Where(d => d == 0x500B).Count() != 0)
+            using Image image = Image.FromStream(s);
+            //Exifデータの存在確認 (0x501B: サムネイルのデータ)
+            if (image.PropertyIdList.Where(d => d == 0x501B).Count() != 0)
             {
                 int PhotometricInterpretation = 1;
                 //回転
@@ -671,9 +672,9 @@ public static class ImageProcess
                 }
 
 
-                var byteThumnail = image.GetPropertyItem(0x500B).Value;
-                using MemoryStream thmstream = new MemoryStream();
-                thmstream.Write(byteThumnail, 0, byteThumnail.Length);
+                var byteThumnail = image.GetPropertyItem(0x501B).Value;
+                // サムネイルが使う間、ストリームは開いたままにする
+                MemoryStream thmstream = new MemoryStream(byteThumnail);
                 Image thmImage = Image.FromStream(thmstream);
 
                 thmImage.RotateFlip(ConstC.ExifRotates[PhotometricInterpretation]);
@@ -736,7 +737,8 @@ public static class ImageProcess
     /// <returns></returns>
     public static Image GetGifImage(Image in_)
     {
-        using var ms = new MemoryStream();
+        // 返す画像が使う間、ストリームは開いたままにする
+        var ms = new MemoryStream();
         in_.Save(ms, ImageFormat.Gif);
         return Image.FromStream(ms);
     }

@@ -199,6 +199,18 @@ namespace FormsApplication.Tests
             });
         }
 
+        /// <summary>The pattern search behind the embedded-JPEG thumbnail looks at the last element of a counted range.</summary>
+        [Fact]
+        public void PatternSearchWithCountReachesRangeEnd()
+        {
+            Ui(() =>
+            {
+                Assert.Equal(1, Finds.IndexOf(new[] { 1, 2, 3 }, new[] { 2, 3 }, 0, 3));
+                Assert.Equal(1, Finds.IndexOf(new[] { 1, 2, 3 }.ToList(), new[] { 2, 3 }.ToList(), 0, 3));
+                Assert.Equal(-1, Finds.IndexOf(new[] { 1, 2, 3 }, new[] { 2, 3 }, 0, 2));
+            });
+        }
+
         /// <summary>The info window skips empty pages, leaves file facts empty for a page that is no file and counts colours at once.</summary>
         [Fact]
         public void HistogramReportsWhatItIsHanded()

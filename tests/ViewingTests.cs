@@ -141,6 +141,12 @@ namespace FormsApplication.Tests
                     Assert.Equal(Color.Lime.ToArgb(), Drawn(f));
                     Assert.Equal("2/3", Label(f, "NumberLabel"));
                 }
+                // another program reading the archive does not keep it from opening
+                using (File.Open(Path.Combine(dir, "b.7z"), FileMode.Open, FileAccess.Read, FileShare.Read))
+                {
+                    Open(f, Path.Combine(dir, "b.7z"));
+                    Assert.Equal(new[] { "p1.png", "p2.png", "p10.png" }, List(f).Files);
+                }
                 Exit(f);
             });
         }
@@ -202,6 +208,21 @@ namespace FormsApplication.Tests
                 at("AutoRL_OddMenuItem", 3, 4, 3);
                 at("SingleMenuItem", 3, 3, -1);
                 Exit(f);
+            });
+        }
+
+        /// <summary>J23: the page slider draws its bar at the thickness it is declared with when none is set.</summary>
+        [Fact]
+        public void PageSliderDrawsBarAtDefaultThickness()
+        {
+            Ui(() =>
+            {
+                using (var bar = new FakeTrackBar { Width = 100, Height = 30, BackColor = Color.White })
+                using (var b = new Bitmap(100, 30))
+                {
+                    bar.DrawToBitmap(b, new Rectangle(0, 0, 100, 30));
+                    Assert.Equal(Color.DimGray.ToArgb(), b.GetPixel(50, 15).ToArgb());
+                }
             });
         }
 

@@ -7,7 +7,7 @@ namespace FormsApplication {
         public static int IndexOf<Type>(List<Type> data, List<Type> search, int offset = 0, int count = -1)
         {
             var resultPos = -1;
-            var limit = count == -1 ? data.Count : Math.Min(data.Count, offset + count - 1);
+            var limit = count == -1 ? data.Count : Math.Min(data.Count, offset + count);
             var currentList = new List<Type>();
             for (var n = offset; n < limit; n++)
             {
@@ -25,7 +25,7 @@ namespace FormsApplication {
         public static int IndexOf<Type>(Type[] data, Type[] search, int offset, int count)
         {
             var resultPos = -1;
-            var limit = (count == -1) ? data.Length : Math.Min(data.Length, offset + count - 1);
+            var limit = (count == -1) ? data.Length : Math.Min(data.Length, offset + count);
             var currentList = new List<Type>();
             for (var n = offset; n < limit; n++)
             {

@@ -143,11 +143,11 @@ namespace FormsApplication
             if (a.HasValue)
             {
                 if (b.HasValue) return a.Value.CompareTo(b.Value);
-                else return (int)a.Value.ToBinary();
+                else return 1;
             }
             else
             {
-                if (b.HasValue) return (int)b.Value.ToBinary();
+                if (b.HasValue) return -1;
                 else return 0;
             }
         }
@@ -959,7 +959,7 @@ namespace FormsApplication
             public bool AddCache(int index_, string path_, ImgList.LoadObjects loadObject_ = LoadObjects.IMAGE, string arcPath_ = null)
             {
 
-                if (!File.Exists(path_)) return false;
+                if ((loadObject_ == LoadObjects.IMAGE || loadObject_ == LoadObjects.DIRECTORY) && !File.Exists(path_)) return false;
                 try
                 {
                     var ms = imageStreamSource.GetStream(path_, loadObject_, arcPath_);
@@ -1087,9 +1087,9 @@ namespace FormsApplication
                             break;
                         default:
                             Cache.AddCache(index_,Files[index_]);
-                            ValidIndex[vIndex_] = index_;
                             break;
                     }
+                    ValidIndex[vIndex_] = index_;
                 }
                 catch (Exception)
                 {
@@ -1367,13 +1367,19 @@ namespace FormsApplication
         /// <returns></returns>
         private bool IsSolid(string path)
         {
-            using FileStream stream = new(path, FileMode.Open);
+            using FileStream stream = new(path, FileMode.Open, FileAccess.Read, FileShare.Read);
             try { return SharpCompress.Archives.ArchiveFactory.OpenArchive(stream).IsSolid; }
             catch (Exception) { return true; }
         }
 
         private void SetCache(int centerIndex)
         {
+            // 前のキャッシュスレッドを止めてから始める
+            if (CacheThread != null)
+            {
+                CacheStop = true;
+                CacheThread.Join();
+            }
             CacheStop = false;
             MainForm.Instance.TrackBar1.Value = centerIndex;
             if (this.cacheSize > 0)

@@ -38,7 +38,8 @@ namespace FormsApplication
 
             // Font sizes are multiplied by this factor: at 144 DPI it is 96/144 ≈ 0.667, so a 9 pt
             // font becomes 6 pt. The label is not in the list and keeps its size.
-            float scale = 96f / (float)System.Drawing.Graphics.FromHwnd(this.Handle).DpiX;
+            using var graphics = System.Drawing.Graphics.FromHwnd(this.Handle);
+            float scale = 96f / (float)graphics.DpiX;
 
             System.Collections.Generic.List<Control> list = new System.Collections.Generic.List<Control>();
 

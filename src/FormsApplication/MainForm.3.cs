@@ -124,7 +124,8 @@ namespace FormsApplication
                     for (int i = 0; i < Math.Min(sourceFile.Count, destFile.Count); i++)
                     {
                         Microsoft.VisualBasic.FileIO.FileSystem.MoveFile(sourceFile[i], destFile[i], Microsoft.VisualBasic.FileIO.UIOption.AllDialogs, Microsoft.VisualBasic.FileIO.UICancelOption.DoNothing);
-                        this.fileList.DeleteList(sourceFile[i]);
+                        // 取り消されたときはファイルが元の場所に残るので、一覧からも外さない
+                        if (!File.Exists(sourceFile[i])) this.fileList.DeleteList(sourceFile[i]);
                     }
                     if (!Setting.MONITOR_FILE_CHANGES)
                     {
@@ -307,7 +308,9 @@ namespace FormsApplication
                 int height = (int)(dw * range.Height);
 
 
-                ImageProcess.TrimImage(wallpaper, out wallpaper, x, y, width, height);
+                var whole = wallpaper;
+                ImageProcess.TrimImage(whole, out wallpaper, x, y, width, height);
+                whole.Dispose();
 
             }
 
@@ -358,6 +361,8 @@ namespace FormsApplication
                     }
                 }
             }
+            wallpaper.Dispose();
+            tmpZoomedImage.Dispose();
             RegistWallPaper(swD);
             MessageBox.Show(String.Format(Resources.MSG_CREATED_WALLPAPER, path));
         }
@@ -707,6 +712,11 @@ namespace FormsApplication
                 {
                     return;
                 }
+                finally
+                {
+                    // 連結した原寸画像は表示中の画像ではないので解放する
+                    if (clipOrgSize_) sImg.Dispose();
+                }
             }
             else
             {
@@ -727,6 +737,7 @@ namespace FormsApplication
 
 
                     ImageProcess.TrimImage(tmpBitmap, out sImg, (int)left, (int)top, (int)width, (int)height);
+                    tmpBitmap.Dispose();
                 }
                 else
                 {
@@ -801,6 +812,8 @@ namespace FormsApplication
                 }
 
                 saveImage(sfDialog.FileName, sImg);
+                // 連結した原寸画像は表示中の画像ではないので解放する
+                if (saveOrgSize_) sImg.Dispose();
             }
             else
             {
@@ -822,6 +835,7 @@ namespace FormsApplication
                     height = range.Height * aspect;
 
                     ImageProcess.TrimImage(tmpBitmap, out sImg, (int)left, (int)top, (int)width, (int)height);
+                    tmpBitmap.Dispose();
                 }
                 else
                 {

@@ -291,7 +291,10 @@ namespace FormsApplication{
 										rect.Width, rect.Height);
 			}
 
+			var old = target.Image;
 			target.Image = gripped;
+			// 前に描いた枠付きの複製を解放する（表示中の画像そのものは残す）
+			if (old != baseImage) old?.Dispose();
 		}
 
 		private void ResetRange(){
@@ -422,6 +425,7 @@ namespace FormsApplication{
 
 		public void ClearZoomedImage() {
 			this.ImgDatas.ZoomedImage?.Dispose();
+			this.ImgDatas.ZoomedImage = null;
 		}
 
 		public void GetImages(int loadNum, bool reload = true, bool windowFixed = false) {
@@ -636,7 +640,9 @@ namespace FormsApplication{
 		}
 
 		private void DisposeAnimeGif() {
+			var aniImage = picBoxGifAni.Image;
 			picBoxGifAni.Image = null;
+			aniImage?.Dispose();
 			picBoxGifAni.Visible = false;
 			if (aniMs != null) {
 				aniMs.Dispose();
@@ -711,6 +717,7 @@ namespace FormsApplication{
 				case SettingsMain.DisplayModes.AUTO_LR:
 				case SettingsMain.DisplayModes.AUTO_LR_fromOdd:
 					if (Util.IncludeLandScape(this.ImgDatas.NativeImage)) {
+						this.ImgDatas.NativeImage[1]?.Dispose();
 						this.ImgDatas.NativeImage[1] = null;
 						this.ImgDatas.LoadNumber[1] = -1;
 					}
@@ -718,6 +725,7 @@ namespace FormsApplication{
 				case SettingsMain.DisplayModes.AUTO_RL:
 				case SettingsMain.DisplayModes.AUTO_RL_fromOdd:
 					if (Util.IncludeLandScape(this.ImgDatas.NativeImage)) {
+						this.ImgDatas.NativeImage[0]?.Dispose();
 						this.ImgDatas.NativeImage[0] = null;
 						this.ImgDatas.LoadNumber[0] = -1;
 					}
@@ -789,12 +797,14 @@ namespace FormsApplication{
 					this.Size = new Size(this.Width + listViewThum.Width, this.Height);
 				}
 
-				if (this.Left + this.Width > screenRect.Width) {
-					this.Left = screenRect.Width - this.Width;
+				// 作業領域の右端・下端は画面の原点からの位置で比べる（原点が0でない画面もある）
+				var workingArea = Screen.GetWorkingArea(this);
+				if (this.Left + this.Width > workingArea.Right) {
+					this.Left = workingArea.Right - this.Width;
 				}
 
-				if (this.Top + this.Height > screenRect.Height) {
-					this.Top = screenRect.Height - this.Height;
+				if (this.Top + this.Height > workingArea.Bottom) {
+					this.Top = workingArea.Bottom - this.Height;
 				}
 			}
 		}

@@ -245,7 +245,7 @@ namespace FormsApplication
             var centerIndex = (int)e.Argument;
             var startIndex = Math.Max(0, centerIndex-(int)(maxThumNumber*0.2));
             var endIndex = Math.Min(centerIndex + (int)(maxThumNumber * 0.8), files.Count - 1);
-            for (int i = startIndex; i < endIndex; i++)
+            for (int i = startIndex; i <= endIndex; i++)
             {
                 if (bgWorker.CancellationPending)
                 {
@@ -374,6 +374,7 @@ namespace FormsApplication
             if (img != null)
             {
                 outImage = ImageProcess.GetThumbnail(img, Setting.THUMB_SIZE, ref thumErrorOccure);
+                img.Dispose();
                 return true;
             }
             img = ImageProcess.GetInjectedJPG(fileList.ExtractStream(index));
@@ -382,6 +383,7 @@ namespace FormsApplication
                 if (img.Width >= Setting.THUMB_SIZE.Width || img.Height >= Setting.THUMB_SIZE.Height)
                 {
                     outImage = ImageProcess.GetThumbnail(img, Setting.THUMB_SIZE, ref thumErrorOccure);
+                    img.Dispose();
                     return true;
                 }
                 else
@@ -420,6 +422,7 @@ namespace FormsApplication
                 {
                     outImage = ImageProcess.GetThumbnail(img, Setting.THUMB_SIZE, ref thumErrorOccure);
                 }
+                img.Dispose();
                 img = null;
             }
             catch (System.InvalidOperationException)

@@ -142,7 +142,7 @@ namespace FormsApplication
 
         private void ThumbSizeMenuItem_Click(object sender, EventArgs e)
         {
-            var s_ = new ChildForms.ThumbSizeWindow(Setting.THUMB_SIZE) { StartPosition = FormStartPosition.CenterParent };
+            using var s_ = new ChildForms.ThumbSizeWindow(Setting.THUMB_SIZE) { StartPosition = FormStartPosition.CenterParent };
             s_.BringToFront();
             s_.TopMost = true;
             if (s_.ShowDialog() == DialogResult.OK)

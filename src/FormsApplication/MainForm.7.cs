@@ -366,7 +366,7 @@ namespace FormsApplication
 
         private void MouseFunctionMenuItem_Click(object sender, EventArgs e)
         {
-            var mouseFunctionWindow = new MouseFunctionWindow(
+            using var mouseFunctionWindow = new MouseFunctionWindow(
                 this.MouseButtonFunctions.Buttons, this.Setting.WHEEL_SENSIBILITY);
 
             mouseFunctionWindow.StartPosition = FormStartPosition.CenterParent;
@@ -419,7 +419,7 @@ namespace FormsApplication
 
             if(null == img) return;
 
-            var fr = new ResizeWindow(img, fileList.SelectedName, FileExt);
+            using var fr = new ResizeWindow(img, fileList.SelectedName, FileExt);
             fr.TopMost = true;
             fr.ShowDialog();
 

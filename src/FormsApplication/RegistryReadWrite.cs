@@ -382,6 +382,9 @@ namespace FormsApplication
 
                 int left = 0;
                 int top = 0;
+                // The stored anchor is applied first, so the position below follows the anchor the
+                // button was saved with.
+                pb_.Anchor = (AnchorStyles)subkey.GetValue(pb_.Name + "_Anchor", pb_.Anchor);
                 // Stored offsets are relative to defWndSize; right- and bottom-anchored buttons
                 // are shifted by how much the current size exceeds it. With width 800 and a stored
                 // left of 600, a right-anchored button gets left 760. Any other anchor leaves left
@@ -409,9 +412,6 @@ namespace FormsApplication
                 pb_.Left = left;
                 // Buttons are square: one stored size sets both width and height.
                 pb_.Width = pb_.Height = (int)subkey.GetValue(pb_.Name + "_Size", pb_.Width);
-                // The anchor is read after the position, so the position uses the anchor the
-                // button had before loading.
-                pb_.Anchor = (AnchorStyles)subkey.GetValue(pb_.Name + "_Anchor", pb_.Anchor);
             }
         }
 

@@ -36,7 +36,8 @@ namespace FormsApplication.ChildForms
             InitializeComponent();
             // The ratio 96/DpiX shrinks fonts. At 144 DPI it is about 0.67, so a 9-point font
             // becomes 6 points. At 96 DPI, fonts are unchanged.
-            var Scale = (float)96 / Graphics.FromHwnd(this.Handle).DpiX;
+            using var graphics = Graphics.FromHwnd(this.Handle);
+            var Scale = (float)96 / graphics.DpiX;
 
             var scaleControls = new List<Forms::Control>();
             scaleControls.Add(buttonSet);

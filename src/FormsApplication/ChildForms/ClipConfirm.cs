@@ -18,7 +18,8 @@ namespace FormsApplication.ChildForms
             InitializeComponent();
             // 96/DpiX (about 0.67 at 144 DPI) scales each listed font. The one-argument
             // constructor skips this step.
-            var Scale = (float)96 / Graphics.FromHwnd(this.Handle).DpiX;
+            using var graphics = Graphics.FromHwnd(this.Handle);
+            var Scale = (float)96 / graphics.DpiX;
 
             var scaleControls = new System.Collections.Generic.List<Forms::Control>();
             scaleControls.Add(radioNoReduceColor);

@@ -32,7 +32,8 @@ namespace FormsApplication.ChildForms
 			InitializeComponent();
 			// The font size is divided by the DPI ratio. At 144 DPI the factor is 96/144 ≈ 0.67,
 			// so an 11.25 pt font becomes 7.5 pt.
-			float num = 96f / Graphics.FromHwnd(Handle).DpiX;
+			using Graphics graphics = Graphics.FromHwnd(Handle);
+			float num = 96f / graphics.DpiX;
 			List<Control> list = new List<Control>();
 			list.Add(treeV);
 			foreach (Control item in list)

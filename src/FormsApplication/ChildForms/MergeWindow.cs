@@ -258,25 +258,40 @@ namespace FormsApplication.ChildForms
 							imageStreamSource.GetStream(imgList.Files[i], ImgList.LoadObjects.SOLID_ARCHIVE, imgList.ArcFilePath).WriteTo(ms);
 							break;
 					}
+					// Rewinds so the image is decoded from its first byte.
+					ms.Seek(0, SeekOrigin.Begin);
 
 					using (System.Drawing.Image? original = System.Drawing.Image.FromStream(ms))
 					{
-						// Rows may have been reordered since the thread started, so the row is
-						// found by matching its path rather than by position.
-						int index = -1;
-						for (int j = 0; j < dGridView.RowCount; ++j)
+						bool resized = false;
+						System.Drawing.Image thumb = ImageProcess.GetThumbnail(original, new Size(ColumnThumb.Width, dGridView.RowTemplate.Height), ref resized);
+						// The grid belongs to the UI thread, so its rows are read and set there; once
+						// the dialog is closed there is no grid left and the thread ends.
+						try
 						{
-							if ((string)dGridView.Rows[j].Cells[1].Value == imgList.Files[i])
+							Invoke((MethodInvoker)delegate
 							{
-								index = j;
-								break;
-							}
-						}
+								// Rows may have been reordered since the thread started, so the row is
+								// found by matching its path rather than by position.
+								int index = -1;
+								for (int j = 0; j < dGridView.RowCount; ++j)
+								{
+									if ((string)dGridView.Rows[j].Cells[1].Value == imgList.Files[i])
+									{
+										index = j;
+										break;
+									}
+								}
 
-						if (index >= 0)
+								if (index >= 0)
+								{
+									dGridView.Rows[index].Cells[2].Value = thumb;
+								}
+							});
+						}
+						catch (InvalidOperationException)
 						{
-							bool resized = false;
-							dGridView.Rows[index].Cells[2].Value = ImageProcess.GetThumbnail(original, new Size(ColumnThumb.Width, dGridView.RowTemplate.Height), ref resized);
+							return;
 						}
 					}
 				}
@@ -324,7 +339,7 @@ namespace FormsApplication.ChildForms
             string dir = Path.GetFileNameWithoutExtension(filePath) + "/";
 
             // Entry names are written with the Shift-JIS code page.
-            ZipFile zip = new ZipFile(filePath, Encoding.GetEncoding("shift-jis"));
+            using ZipFile zip = new ZipFile(filePath, Encoding.GetEncoding("shift-jis"));
             zip.AddEntry(dir, new MemoryStream());
 
             // Streams added to the archive stay open until Save reads them, so they are collected

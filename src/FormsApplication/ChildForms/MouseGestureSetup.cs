@@ -28,7 +28,8 @@ namespace FormsApplication.ChildForms
             var mg = new MouseGesture();
             InitializeComponent();
             //======================================================================================================================
-            float fontScale = 96f / Graphics.FromHwnd(Handle).DpiX;
+            using Graphics graphics = Graphics.FromHwnd(Handle);
+            float fontScale = 96f / graphics.DpiX;
             //■ コントロールのフォントサイズ変更
             List<Control> ctlList = new List<Control> { checkUseMouseGes };
 
@@ -83,7 +84,7 @@ namespace FormsApplication.ChildForms
                 return;
             }
 
-            MouseGestureScreen mgs = new MouseGestureScreen
+            using MouseGestureScreen mgs = new MouseGestureScreen
             {
                 TopMost = true,
             };
