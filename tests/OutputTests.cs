@@ -319,10 +319,13 @@ namespace FormsApplication.Tests
                 }
                 Open(f, src);
                 var zip = Path.Combine(TempDir(), "out.zip");
+                var thumbs = 0;
                 Answer<MergeWindow>(w =>
                 {
                     for (var t = Get<Thread>(w, "thumThread"); t.IsAlive;)
                         Pump(20);
+                    // each row has its own thumbnail in place of the shared blank
+                    thumbs = Get<DataGridView>(w, "dGridView").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value).Distinct().Count();
                     Call(w, "DGV_CellClick", null, new DataGridViewCellEventArgs(0, 1));   // uncheck b
                     Call(w, "MoveCell", 0, 2);                                             // c first, a last
                     AnswerSave(zip);
@@ -330,6 +333,7 @@ namespace FormsApplication.Tests
                     Get<Button>(w, "buttonExecute").PerformClick();
                 });
                 Call(f, "CreateArchiveMenuItem_Click", null, EventArgs.Empty);
+                Assert.Equal(3, thumbs);
                 using (var z = ZipFile.Read(zip))
                 {
                     Assert.Equal(new[] { "out/", "out/00000_c.png", "out/00001_a.png" }, z.Entries.Select(e => e.FileName));
