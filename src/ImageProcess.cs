@@ -26,8 +26,7 @@ public static class ImageProcess
         Image? img = null;
         try
         {
-            // GDI+ reads the stream for as long as the image lives, so the file is read into memory
-            // that stays with the image, and the file itself is closed at once.
+            // GDI+は画像が生きている間ストリームを読むので、メモリに読み込んで画像に持たせる（ファイルはすぐ閉じる）
             var file = new MemoryStream(File.ReadAllBytes(filePath_));
             img = LoadWithGDI(file);
         }

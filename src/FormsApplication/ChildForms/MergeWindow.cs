@@ -99,9 +99,8 @@ namespace FormsApplication.ChildForms
 			UpdateCount();
 
 			// Thumbnails load off the UI thread, so the dialog opens without waiting for every
-			// image to decode.
-			// The thread hands each thumbnail to the grid through Invoke, which needs the window's
-			// handle, so the handle is made before the thread starts.
+			// image to decode. The thread hands each thumbnail to the grid through Invoke, which
+			// needs the window's handle, so the handle is made before the thread starts.
 			_ = Handle;
 			thumThread = new Thread(GetThumbnail);
 			thumThread.Start();
