@@ -57,7 +57,7 @@ namespace FormsApplication
             SettingBasicKey.LoadFile().ApplyTo(KeyPair);
             MouseGes = SettingMouseGesture.LoadFile();
             history = History.LoadFile();
-            history.History_number = 10;
+            history.History_number = History.HISTORY_NUMBER;
             LoadHistory();
 
             int w = Setting.LAST_WINDOW_SIZE.Width;
@@ -305,8 +305,7 @@ namespace FormsApplication
                     return;
                 }
 
-                var com = KeyPair[pushedKey_];
-                DoCommand(com.ComName);
+                DoCommand(KeyPair[pushedKey_].ComName);
             }
             catch
             {
@@ -322,8 +321,7 @@ namespace FormsApplication
             {
                 return;
             }
-            string name = pair.Key;
-            DoCommand(name);
+            DoCommand(pair.Key);
         }
 
         public void DoCommand(string comString)

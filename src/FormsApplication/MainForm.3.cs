@@ -386,7 +386,7 @@ namespace FormsApplication
                 cKey.SetValue("WallpaperStyle", 0);
 
                 // 壁紙ファイルを指定して、SystemParametersInfo関数をコールする
-                User32.SystemParametersInfo(SPI_SETDESKWALLPAPER, 0, sb, 0x01 | 0x02);
+                User32.SystemParametersInfo(SPI_SETDESKWALLPAPER, 0, sb, SPIF_UPDATEINIFILE | SPIF_SENDWININICHANGE);
             }
         }
         #region private methods
@@ -457,11 +457,11 @@ namespace FormsApplication
                     }
 
                     fileList.CacheStop = true;
-                    var tmp = fileList.CurrentDir;
+                    var deletedDir = fileList.CurrentDir;
                     var nextDir = string.Empty;
 
                     // フォルダ移動情報の中から現在のフォルダを消す
-                    int index = fileList.Directories.IndexOf(tmp);
+                    int index = fileList.Directories.IndexOf(deletedDir);
 
                     // もし消すフォルダがリストの最後にいたら一個前へいくようにIndexを変更する
                     if (index == fileList.Directories.Count - 1)
@@ -479,11 +479,11 @@ namespace FormsApplication
                     // ファイルを読み込むための情報をセットしておく（ファイルを削除する前にしておかなければならない）
                     this.GetFilesListAndLoadImage(nextDir, null);
 
-                    Microsoft.VisualBasic.FileIO.FileSystem.DeleteDirectory(tmp, Microsoft.VisualBasic.FileIO.UIOption.OnlyErrorDialogs, Microsoft.VisualBasic.FileIO.RecycleOption.SendToRecycleBin, Microsoft.VisualBasic.FileIO.UICancelOption.DoNothing);
+                    Microsoft.VisualBasic.FileIO.FileSystem.DeleteDirectory(deletedDir, Microsoft.VisualBasic.FileIO.UIOption.OnlyErrorDialogs, Microsoft.VisualBasic.FileIO.RecycleOption.SendToRecycleBin, Microsoft.VisualBasic.FileIO.UICancelOption.DoNothing);
 
-                    if (fileList.Directories.IndexOf(tmp) >= 0)
+                    if (fileList.Directories.IndexOf(deletedDir) >= 0)
                     {
-                        fileList.Directories.Remove(tmp);
+                        fileList.Directories.Remove(deletedDir);
                     }
 
 
@@ -498,13 +498,13 @@ namespace FormsApplication
                     }
 
                     fileList.CacheStop = true;
-                    var tmpZip = fileList.ArcFilePath;
+                    var deletedArchive = fileList.ArcFilePath;
                     // Zipファイルストリーム開放
                     fileList.CloseArchive();
                     var nextDir2 = string.Empty;
 
                     // フォルダ移動情報の中から現在の.zipフォルダを消す
-                    int index2 = fileList.Directories.IndexOf(tmpZip);
+                    int index2 = fileList.Directories.IndexOf(deletedArchive);
 
                     // もし消すzipファイルがリストの最後にいたら一個前へいくようにIndexを変更する
                     if (index2 == fileList.Directories.Count - 1)
@@ -513,7 +513,7 @@ namespace FormsApplication
                     }
 
                     // 次読み込むdirectory名を取得して
-                    fileList.Directories.Remove(tmpZip);
+                    fileList.Directories.Remove(deletedArchive);
                     if (index2 >= 0)
                     {
                         nextDir2 = fileList.Directories[index2];
@@ -522,10 +522,10 @@ namespace FormsApplication
                     // ファイルを読み込むための情報をセットしておく（フォルダは.zipフォルダ以外なので、ファイルを削除する前にしておかなければならない）
                     this.GetFilesListAndLoadImage(nextDir2, null);
 
-                    Microsoft.VisualBasic.FileIO.FileSystem.DeleteFile(tmpZip, Microsoft.VisualBasic.FileIO.UIOption.OnlyErrorDialogs, Microsoft.VisualBasic.FileIO.RecycleOption.SendToRecycleBin, Microsoft.VisualBasic.FileIO.UICancelOption.DoNothing);
-                    if (fileList.Directories.IndexOf(tmpZip) >= 0)
+                    Microsoft.VisualBasic.FileIO.FileSystem.DeleteFile(deletedArchive, Microsoft.VisualBasic.FileIO.UIOption.OnlyErrorDialogs, Microsoft.VisualBasic.FileIO.RecycleOption.SendToRecycleBin, Microsoft.VisualBasic.FileIO.UICancelOption.DoNothing);
+                    if (fileList.Directories.IndexOf(deletedArchive) >= 0)
                     {
-                        fileList.Directories.Remove(tmpZip);
+                        fileList.Directories.Remove(deletedArchive);
                     }
                     break;
             }
@@ -640,7 +640,7 @@ namespace FormsApplication
             ext_ = Path.GetExtension(orgFile);
         }
 
-        private void RenameFileProcess(string orgFile, string destFile, int dest)
+        private void RenameFileProcess(string orgFile, string destFile, int index)
         {
             try
             {
@@ -996,11 +996,11 @@ namespace FormsApplication
         // スライドショーのイベント
         private void SlideShow_Tick(object sender, EventArgs e)
         {
-            var retOk = fileList.NextFile();
+            var reachedLast = fileList.NextFile();
             LoadSetImage(fileList.SelectedIndex, true, Setting.WINDOW_FIXED);
 
             // 最後の画像まで行ったらスライドショーを終了
-            if (retOk == true)
+            if (reachedLast == true)
             {
                 this.SlideShowToolStripMenuItem_Click(null, null);
             }

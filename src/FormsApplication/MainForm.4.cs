@@ -94,13 +94,13 @@ namespace FormsApplication{
 			int buttonType = 0;
 			switch (e.Button){
 				case MouseButtons.Left:
-					buttonType = ((Control.ModifierKeys & Keys.Shift) == Keys.Shift) ? 1 : 0;
+					buttonType = ((Control.ModifierKeys & Keys.Shift) == Keys.Shift) ? (int)MFunc.BTs.L_SHIFT : (int)MFunc.BTs.L_ONLY;
 					break;
 				case MouseButtons.Right:
-					buttonType = ((Control.ModifierKeys & Keys.Shift) == Keys.Shift) ? 4 : 3;
+					buttonType = ((Control.ModifierKeys & Keys.Shift) == Keys.Shift) ? (int)MFunc.BTs.R_SHIFT : (int)MFunc.BTs.R_ONLY;
 					break;
 				case MouseButtons.Middle:
-					buttonType = ((Control.ModifierKeys & Keys.Shift) == Keys.Shift) ? 7 : 6;
+					buttonType = ((Control.ModifierKeys & Keys.Shift) == Keys.Shift) ? (int)MFunc.BTs.C_SHIFT : (int)MFunc.BTs.C_ONLY;
 					break;
 				default:
 					return;
@@ -163,13 +163,13 @@ namespace FormsApplication{
 			int buttonType = 0;
 			switch (e.Button){
 				case MouseButtons.Left:
-					buttonType = ((Control.ModifierKeys & Keys.Shift) == Keys.Shift) ? 1 : 0;
+					buttonType = ((Control.ModifierKeys & Keys.Shift) == Keys.Shift) ? (int)MFunc.BTs.L_SHIFT : (int)MFunc.BTs.L_ONLY;
 					break;
 				case MouseButtons.Right:
-					buttonType = ((Control.ModifierKeys & Keys.Shift) == Keys.Shift) ? 4 : 3;
+					buttonType = ((Control.ModifierKeys & Keys.Shift) == Keys.Shift) ? (int)MFunc.BTs.R_SHIFT : (int)MFunc.BTs.R_ONLY;
 					break;
 				case MouseButtons.Middle:
-					buttonType = ((Control.ModifierKeys & Keys.Shift) == Keys.Shift) ? 7 : 6;
+					buttonType = ((Control.ModifierKeys & Keys.Shift) == Keys.Shift) ? (int)MFunc.BTs.C_SHIFT : (int)MFunc.BTs.C_ONLY;
 					break;
 				default:
 					return;
@@ -235,13 +235,13 @@ namespace FormsApplication{
 			int buttonType = 0;
 			switch (e.Button){
 				case MouseButtons.Left:
-					buttonType = ((Control.ModifierKeys & Keys.Shift) == Keys.Shift) ? 1 : 0;
+					buttonType = ((Control.ModifierKeys & Keys.Shift) == Keys.Shift) ? (int)MFunc.BTs.L_SHIFT : (int)MFunc.BTs.L_ONLY;
 					break;
 				case MouseButtons.Right:
-					buttonType = ((Control.ModifierKeys & Keys.Shift) == Keys.Shift) ? 4 : 3;
+					buttonType = ((Control.ModifierKeys & Keys.Shift) == Keys.Shift) ? (int)MFunc.BTs.R_SHIFT : (int)MFunc.BTs.R_ONLY;
 					break;
 				case MouseButtons.Middle:
-					buttonType = ((Control.ModifierKeys & Keys.Shift) == Keys.Shift) ? 7 : 6;
+					buttonType = ((Control.ModifierKeys & Keys.Shift) == Keys.Shift) ? (int)MFunc.BTs.C_SHIFT : (int)MFunc.BTs.C_ONLY;
 					break;
 				default:
 					return;
@@ -509,15 +509,15 @@ namespace FormsApplication{
 			return this.LoadImageProcess(index, out this.ImgDatas.NativeImage[left_right]);
 		}
 
-		public bool LoadImageProcess(int inFile_, out Image outImage) {
+		public bool LoadImageProcess(int index, out Image outImage) {
 			try {
-				if (inFile_ < 0 || this.fileList.Count <= inFile_) {
+				if (index < 0 || this.fileList.Count <= index) {
 					outImage = null;
 					return false;
 				}
 
 				this.IsLoading = true;
-				outImage = this.LoadImageCore(inFile_);
+				outImage = this.LoadImageCore(index);
 				outImage = this.ApplyRotate(outImage, this.RotateInfo);
 				return outImage != null;
 			} finally {
@@ -699,10 +699,10 @@ namespace FormsApplication{
 
 		private (Dests dest, int[] loadNumbers) ResolveLoadTargets(int loadNum) {
 			var dest = this.fileList.GetDest(loadNum);
-			var c = this.fileList.GetSecondarySelectedIndex(loadNum, dest);
+			var secondaryIndex = this.fileList.GetSecondarySelectedIndex(loadNum, dest);
 			var loadNumbers = new int[2];
-			loadNumbers[0] = dest == Dests.LEFT ? loadNum : c;
-			loadNumbers[1] = dest == Dests.RIGHT ? loadNum : c;
+			loadNumbers[0] = dest == Dests.LEFT ? loadNum : secondaryIndex;
+			loadNumbers[1] = dest == Dests.RIGHT ? loadNum : secondaryIndex;
 			return (dest, loadNumbers);
 		}
 
@@ -821,8 +821,7 @@ namespace FormsApplication{
 			int extraAreaHeight = menuHeight + statusHeight;
 			if (fm.WindowFull){
 				var extra = new Size(0, extraAreaHeight);
-				var screen = Screen.GetBounds(fm);
-				Size area = screen.Size - extra;
+				Size area = Screen.GetBounds(fm).Size - extra;
 				if (fm.listViewThum != null && fm.listViewThum.Visible){
 					area = new Size(area.Width - fm.listViewThum.Width, area.Height);
 				}
@@ -839,8 +838,7 @@ namespace FormsApplication{
 			}
 
 			var fmExtraSize = new Size(fm.ExtraAreaSize.Width, fm.ExtraAreaSize.Height + extraAreaHeight);
-			var screenRe = Screen.GetWorkingArea(fm);
-			Size areaSize = screenRe.Size - fmExtraSize;
+			Size areaSize = Screen.GetWorkingArea(fm).Size - fmExtraSize;
 			if (fm.listViewThum.Visible){
 				areaSize = new Size(areaSize.Width - fm.listViewThum.Width, areaSize.Height);
 			}

@@ -212,16 +212,16 @@ namespace FormsApplication
         public void LoadThumbs(List<string> fileNames)
         {
             ThumbClear();
-            FileAtt[] fileList = new FileAtt[fileNames.Count];
+            FileAtt[] fileAttributes = new FileAtt[fileNames.Count];
             Parallel.For(0, fileNames.Count, i =>
             {
                 FileInfo fi = new FileInfo(fileNames[i]);
                 DateTime dt = fi.LastWriteTime;
                 string ext = Path.GetExtension(fileNames[i]);
-                fileList[i] = new FileAtt() { Name = fileNames[i], Date = dt, Ext = ext, ImageIndex = i };
+                fileAttributes[i] = new FileAtt() { Name = fileNames[i], Date = dt, Ext = ext, ImageIndex = i };
             }
             );
-            files.AddRange(fileList);
+            files.AddRange(fileAttributes);
             listViewThum.VirtualListSize = files.Count;
             lvItemCollection = listViewThum.Items;
             lvItemSelection = listViewThum.SelectedIndices;
@@ -328,8 +328,7 @@ namespace FormsApplication
                     }
                     else
                     {
-                        var de = new DoWorkEventArgs(e.ItemIndex);
-                        LoadCurrent(null, de);
+                        LoadCurrent(null, new DoWorkEventArgs(e.ItemIndex));
                     }
                 }
             }
@@ -536,9 +535,7 @@ namespace FormsApplication
                 return;
             }
 
-            DataObject d = new DataObject(DataFormats.FileDrop, fileName);
-            DragDropEffects de = DragDropEffects.Copy | DragDropEffects.Move;
-            listViewThum.DoDragDrop(d, de);
+            listViewThum.DoDragDrop(new DataObject(DataFormats.FileDrop, fileName), DragDropEffects.Copy | DragDropEffects.Move);
         }
 
         // 右クリックメニューの名前変更が呼ばれたときの処理です
@@ -725,15 +722,13 @@ namespace FormsApplication
 
         private void PicBoxes_MouseClick(object sender, MouseEventArgs e)
         {
-            var buttonFunction = ProbeMouseFunction(e.Button);
-            ExecMouseFunction(buttonFunction);
+            ExecMouseFunction(ProbeMouseFunction(e.Button));
         }
 
 
         void PicBoxes_MouseDoubleClick(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            var buttonFunction = ProbeMouseFunction(e.Button, true);
-            ExecMouseFunction(buttonFunction);
+            ExecMouseFunction(ProbeMouseFunction(e.Button, true));
         }
 
         private void PicBox_DoubleClick(object sender, System.EventArgs e)
@@ -769,8 +764,7 @@ namespace FormsApplication
                 if (mwFunc.HasValue)
                 {
                     wheelMoves = 0;
-                    var buttonFunction = MouseButtonFunctions.Buttons[(int)mwFunc];
-                    ExecMouseFunction(buttonFunction);
+                    ExecMouseFunction(MouseButtonFunctions.Buttons[(int)mwFunc]);
                 }
             }
             catch { processingWheel = false; }
@@ -797,8 +791,7 @@ namespace FormsApplication
 
         private void OpenNewWndMenuItem_Click(object sender, EventArgs e)
         {
-            var mainWin = new MainForm();
-            mainWin.Show();
+            new MainForm().Show();
         }
 
         // 最近開いたファイル

@@ -142,12 +142,12 @@ namespace FormsApplication
 
         private void ThumbSizeMenuItem_Click(object sender, EventArgs e)
         {
-            using var s_ = new ChildForms.ThumbSizeWindow(Setting.THUMB_SIZE) { StartPosition = FormStartPosition.CenterParent };
-            s_.BringToFront();
-            s_.TopMost = true;
-            if (s_.ShowDialog() == DialogResult.OK)
+            using var thumbSizeWindow = new ChildForms.ThumbSizeWindow(Setting.THUMB_SIZE) { StartPosition = FormStartPosition.CenterParent };
+            thumbSizeWindow.BringToFront();
+            thumbSizeWindow.TopMost = true;
+            if (thumbSizeWindow.ShowDialog() == DialogResult.OK)
             {
-                Setting.THUMB_SIZE = s_.ThumbSize;
+                Setting.THUMB_SIZE = thumbSizeWindow.ThumbSize;
                 ReloadThumbs();
             }
         }
@@ -346,8 +346,8 @@ namespace FormsApplication
         private void TrackBarPage_MouseDown(object sender, MouseEventArgs e)
         {
             mouseClicked = true;
-            int tmp1 = trackBarPage.Maximum != 0 ? (int)Math.Round((double)e.X / trackBarPage.Width * trackBarPage.Maximum) : 0;
-            if (Math.Abs(trackBarPage.Value - tmp1) > fileList.Count / 20)
+            int clickedValue = trackBarPage.Maximum != 0 ? (int)Math.Round((double)e.X / trackBarPage.Width * trackBarPage.Maximum) : 0;
+            if (Math.Abs(trackBarPage.Value - clickedValue) > fileList.Count / 20)
             {
                 trackBarPage.Value = (int)Math.Round((double)e.X / trackBarPage.Width * trackBarPage.Maximum);
             }

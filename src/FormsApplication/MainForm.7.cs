@@ -52,9 +52,7 @@ namespace FormsApplication
 
         private void Panel_MouseUp(object sender, MouseEventArgs e)
         {
-            SettingsMain.MouseButtonFunction mouseFunction = ProbeMouseFunction(e.Button);
-
-            switch (mouseFunction)
+            switch (ProbeMouseFunction(e.Button))
             {
                 case SettingsMain.MouseButtonFunction.CONTEXT_MENU:
                     this.formContextMenu.Show(panel.PointToScreen(e.Location));
@@ -97,8 +95,7 @@ namespace FormsApplication
 
         private SettingsMain.MouseButtonFunction ProbeMouseFunction(MouseButtons button, bool doubleClick = false)
         {
-            var bt = GetTarget(button, doubleClick);
-            return MouseButtonFunctions.Buttons[(int)bt];
+            return MouseButtonFunctions.Buttons[(int)GetTarget(button, doubleClick)];
         }
 
         private MFunc.BTs GetTarget(MouseButtons button, bool doubleclick = false)
@@ -217,7 +214,7 @@ namespace FormsApplication
 
             if(!this.menuStrip.Visible)
             {
-                MouseButtonFunctions.Buttons[3] = SettingsMain.MouseButtonFunction.CONTEXT_MENU;
+                MouseButtonFunctions.Buttons[(int)MFunc.BTs.R_ONLY] = SettingsMain.MouseButtonFunction.CONTEXT_MENU;
             }
         }
 
@@ -419,13 +416,13 @@ namespace FormsApplication
 
             if(null == img) return;
 
-            using var fr = new ResizeWindow(img, fileList.SelectedName, FileExt);
-            fr.TopMost = true;
-            fr.ShowDialog();
+            using var resizeWindow = new ResizeWindow(img, fileList.SelectedName, FileExt);
+            resizeWindow.TopMost = true;
+            resizeWindow.ShowDialog();
 
-            if(null != fr.OutImage)
+            if(null != resizeWindow.OutImage)
             {
-                ImgDatas.NativeImage[no] = fr.OutImage;
+                ImgDatas.NativeImage[no] = resizeWindow.OutImage;
                 LoadSetImage(fileList.SelectedIndex, false, Setting.WINDOW_FIXED);
             }
         }
@@ -438,10 +435,10 @@ namespace FormsApplication
                 var rec = e.MarginBounds;
                 using (var rImg = new Bitmap(rec.Width, rec.Height))
                 {
-                    using (var id = Graphics.FromImage(rImg))
+                    using (var graphics = Graphics.FromImage(rImg))
                     {
-                        var scalW = (double)rImg.Width / (double)img.Width;
-                        var scalH = (double)rImg.Height / (double)img.Height;
+                        var scalW = (double)rImg.Width / img.Width;
+                        var scalH = (double)rImg.Height / img.Height;
                         var scalC = Math.Min(scalW, scalH);
 
                         var width = (int)(scalC * img.Width);
@@ -449,7 +446,7 @@ namespace FormsApplication
                         var rect = new Rectangle(
                             (rImg.Width - width) / 2, (rImg.Height - height) / 2,
                             width, height);
-                        id.DrawImage(img, rect);
+                        graphics.DrawImage(img, rect);
                         e.Graphics.DrawImage(rImg, 0, 0);
                     }
                 }
@@ -467,7 +464,7 @@ namespace FormsApplication
 
             ImageProcess.ConcatImage(ImgDatas.NativeImage, out Image all);
 
-            var rate = (double)all.Width / (double)ImgDatas.ZoomedImage.Width;
+            var rate = (double)all.Width / ImgDatas.ZoomedImage.Width;
             var x = (int)(range.X * rate);
             var y = (int)(range.Y * rate);
             var w = (int)(range.Width * rate);

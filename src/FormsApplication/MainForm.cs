@@ -241,11 +241,9 @@ namespace FormsApplication
             this.menuStrip.CanOverflow = true;
             this.picBox1.AllowDrop = true;
 
-            var host = new ToolStripControlHost(this.trackBarPage);
-            statusDisplay.Items.Add(host);
+            statusDisplay.Items.Add(new ToolStripControlHost(this.trackBarPage));
 
-            var host2 = new ToolStripControlHost(this.comboZoom);
-            statusDisplay.Items.Add(host2);
+            statusDisplay.Items.Add(new ToolStripControlHost(this.comboZoom));
 
             for (int i = 0; i < 19; i++)
                 comboZoom.Items.Add((i + 2) * 5 + "%");
