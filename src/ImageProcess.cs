@@ -27,8 +27,7 @@ public static class ImageProcess
         try
         {
             // GDI+は画像が生きている間ストリームを読むので、メモリに読み込んで画像に持たせる（ファイルはすぐ閉じる）
-            var file = new MemoryStream(File.ReadAllBytes(filePath_));
-            img = LoadWithGDI(file);
+            img = LoadWithGDI(new MemoryStream(File.ReadAllBytes(filePath_)));
         }
         catch (Exception) { }
         return img;
@@ -59,8 +58,7 @@ public static class ImageProcess
     /// <returns></returns>
     public static Image? LoadWithWPF(string filePath_)
     {
-        var wpf = new WPFIntegrate();
-        return wpf.WpfGetBitmap(filePath_);
+        return new WPFIntegrate().WpfGetBitmap(filePath_);
     }
 
     /// <summary>
@@ -70,8 +68,7 @@ public static class ImageProcess
     /// <returns></returns>
     public static Image? LoadWithWPF(Stream s)
     {
-        var wpf = new WPFIntegrate();
-        return wpf.WpfGetBitmap(s);
+        return new WPFIntegrate().WpfGetBitmap(s);
     }
 
     /// <summary>
@@ -244,8 +241,7 @@ public static class ImageProcess
         h_ = h_ + y_ <= inBmp_.Height ? h_ : inBmp_.Height - y_;
 
         Rectangle rect = new(x_, y_, w_, h_) ;
-        Bitmap orgBmp = (Bitmap)inBmp_;
-        outBmp_ = orgBmp.Clone(rect, inBmp_.PixelFormat);
+        outBmp_ = ((Bitmap)inBmp_).Clone(rect, inBmp_.PixelFormat);
     }
     /// <summary>
     /// 画面サイズに収まるように、あるいは、縮小を拡大にしないために、画像倍率を調整
@@ -262,8 +258,8 @@ public static class ImageProcess
             return zoom_;
         }
         //幅と高さで調整
-        var ratioW = (double)windowSize.Width / (double)inBmp_.Width;
-        var ratioH = (double)windowSize.Height / (double)inBmp_.Height;
+        var ratioW = (double)windowSize.Width / inBmp_.Width;
+        var ratioH = (double)windowSize.Height / inBmp_.Height;
 
         return Math.Min(Math.Min(ratioW, ratioH),zoom_);
     }
@@ -301,8 +297,7 @@ public static class ImageProcess
             return nr;
         }
         Image? outBmp;
-        bool isResizing = MainForm.Instance.ResizeInProgress;
-        InterpolateModes interpolate_mode = isResizing
+        InterpolateModes interpolate_mode = MainForm.Instance.ResizeInProgress
             ? InterpolateModes.NEAREST_NEIGHBOR
             : MainForm.Instance.Setting.INTERPOLATE_MODE;
         try
@@ -390,8 +385,8 @@ public static class ImageProcess
                PixelFormat.Format32bppArgb);
 
         //どれくらい拡大したかを表す値
-        float wf = ((float)srcW / (float)destW);
-        float hf = ((float)srcH / (float)destH);
+        float wf = ((float)srcW / destW);
+        float hf = ((float)srcH / destH);
 
         //縮小のリサンプリング時にフィルタのサイズを調整する用
         float f = (float)zoomRatio;
@@ -540,8 +535,8 @@ public static class ImageProcess
     /// <returns></returns>
     public static Size GetScaledSize(Size orgImgSize, Size targetThumSize)
     {
-        var rw = (double)targetThumSize.Width / (double)orgImgSize.Width;
-        var rh = (double)targetThumSize.Height / (double)orgImgSize.Height;
+        var rw = (double)targetThumSize.Width / orgImgSize.Width;
+        var rh = (double)targetThumSize.Height / orgImgSize.Height;
         double radio = Math.Min(rw, rh);
         return new Size((int)(orgImgSize.Width * radio), (int)(orgImgSize.Height * radio));
     }
@@ -663,11 +658,11 @@ public static class ImageProcess
             //Exifデータの存在確認 (0x501B: サムネイルのデータ)
             if (image.PropertyIdList.Where(d => d == 0x501B).Count() != 0)
             {
-                int PhotometricInterpretation = 1;
+                int orientation = 1;
                 //回転
                 foreach (var item in image.PropertyItems.Where(d => d.Id == 0x0112))
                 {
-                    PhotometricInterpretation = BitConverter.ToInt16(item.Value, 0);
+                    orientation = BitConverter.ToInt16(item.Value, 0);
                 }
 
 
@@ -676,9 +671,9 @@ public static class ImageProcess
                 MemoryStream thmstream = new MemoryStream(byteThumnail);
                 Image thmImage = Image.FromStream(thmstream);
 
-                thmImage.RotateFlip(ConstC.ExifRotates[PhotometricInterpretation]);
+                thmImage.RotateFlip(ConstC.ExifRotates[orientation]);
 
-                if (PhotometricInterpretation >= 5)
+                if (orientation >= 5)
                 {
                     //これより大きい場合は横長画像なので余白調整する
                     //縦横比を保ったまま 160x120に収める

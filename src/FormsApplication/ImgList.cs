@@ -821,8 +821,7 @@ namespace FormsApplication
             if (MainForm.Instance.Setting.DISP_MODE == SettingsMain.DisplayModes.Single) { this.selectedIndex_ = num; }
             else
             {
-                var d = this.GetDest(num);
-                GetSecondarySelectedIndex(num, d);
+                GetSecondarySelectedIndex(num, this.GetDest(num));
                 selectedIndex_ = this.selectedIndex_ = num;
             }
             this.selectedName_ = this.files[this.selectedIndex_];
