@@ -37,7 +37,7 @@ namespace FormsApplication.ChildForms
             // The ratio 96/DpiX shrinks fonts. At 144 DPI it is about 0.67, so a 9-point font
             // becomes 6 points. At 96 DPI, fonts are unchanged.
             using var graphics = Graphics.FromHwnd(this.Handle);
-            var Scale = (float)96 / graphics.DpiX;
+            var Scale = 96 / graphics.DpiX;
 
             var scaleControls = new List<Forms::Control>();
             scaleControls.Add(buttonSet);
@@ -104,7 +104,7 @@ namespace FormsApplication.ChildForms
         }
 
 
-        private void button1_Click(object sender, EventArgs e)
+        private void buttonSet_Click(object sender, EventArgs e)
         {
             for (int i = 0; i < this.dataGridView1.RowCount; i++)
             {
@@ -115,11 +115,11 @@ namespace FormsApplication.ChildForms
 
                 // Turns the displayed name back into its table entry. Rows whose text matches no
                 // entry leave the map unchanged.
-                var str = MainForm.Instance.KeyConst.FuncP.Where(dat=>dat.ComName == comboString).ToList();
+                var matches = MainForm.Instance.KeyConst.FuncP.Where(dat=>dat.ComName == comboString).ToList();
 
-                if (str.Count>0)
+                if (matches.Count>0)
                 {
-                    var keyname = str[0].KeyName;
+                    var keyname = matches[0].KeyName;
                     
                     // Finds the shared map entry by the row's key name and stores the table
                     // KeyName in its ComName, which reverses the lookup done when rows were
@@ -190,7 +190,7 @@ namespace FormsApplication.ChildForms
             this.buttonSet.TabIndex = 7;
             this.buttonSet.Text = "設定";
             this.buttonSet.UseVisualStyleBackColor = false;
-            this.buttonSet.Click += new EventHandler(this.button1_Click);
+            this.buttonSet.Click += new EventHandler(this.buttonSet_Click);
             // 
             // buttonCancel
             // 

@@ -19,7 +19,7 @@ namespace FormsApplication.ChildForms
             // 96/DpiX (about 0.67 at 144 DPI) scales each listed font. The one-argument
             // constructor skips this step.
             using var graphics = Graphics.FromHwnd(this.Handle);
-            var Scale = (float)96 / graphics.DpiX;
+            var Scale = 96 / graphics.DpiX;
 
             var scaleControls = new System.Collections.Generic.List<Forms::Control>();
             scaleControls.Add(radioNoReduceColor);
@@ -153,7 +153,7 @@ namespace FormsApplication.ChildForms
             this.Height = this.buttonOK.Bottom + 7 + titleBarHeight;
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void buttonOK_Click(object sender, EventArgs e)
         {
             DeColor = radioReduceColor.Checked;
             OrgSize = radioSaveOrgSize.Checked;
@@ -234,7 +234,7 @@ namespace FormsApplication.ChildForms
             this.buttonOK.TabIndex = 3;
             this.buttonOK.Text = "OK";
             this.buttonOK.UseVisualStyleBackColor = true;
-            this.buttonOK.Click += new EventHandler(this.button1_Click);
+            this.buttonOK.Click += new EventHandler(this.buttonOK_Click);
             // 
             // radioNoReduceColor
             // 

@@ -33,12 +33,12 @@ namespace FormsApplication.ChildForms
 			// The font size is divided by the DPI ratio. At 144 DPI the factor is 96/144 ≈ 0.67,
 			// so an 11.25 pt font becomes 7.5 pt.
 			using Graphics graphics = Graphics.FromHwnd(Handle);
-			float num = 96f / graphics.DpiX;
+			float scale = 96f / graphics.DpiX;
 			List<Control> list = new List<Control>();
 			list.Add(treeV);
 			foreach (Control item in list)
 			{
-				item.Font = new Font(item.Font.Name, item.Font.Size * num);
+				item.Font = new Font(item.Font.Name, item.Font.Size * scale);
 			}
 			imgList.ColorDepth = ColorDepth.Depth32Bit;
 			Text = Properties.Resources.MENU_OPENDIR;
@@ -98,22 +98,21 @@ namespace FormsApplication.ChildForms
 
 		private void SelectNode(string fullPath)
 		{
-			char c = treeV.PathSeparator.ToCharArray()[0];
+			char separator = treeV.PathSeparator.ToCharArray()[0];
 			if (fullPath != null && fullPath.Length != 0)
 			{
 				// Setting SelectedNode makes a node visible, which expands its ancestors. With the
 				// handler detached, that expansion does not rebuild child lists while the walk is
 				// still holding them.
 				treeV.BeforeExpand -= treeV_BeforeExpand;
-				string[] array = fullPath.Split(c);
-				if (array.Count() != 0)
+				string[] parts = fullPath.Split(separator);
+				if (parts.Count() != 0)
 				{
 					// Splitting "C:\Photos" gives "C:" and "Photos". Drive nodes are titled "C:\" (or "/"),
 					// so the first part gets its separator back to match.
-					array[0] += Path.DirectorySeparatorChar;
+					parts[0] += Path.DirectorySeparatorChar;
 					TreeNodeCollection nodes = treeV.Nodes;
-					string[] array2 = array;
-					foreach (string s in array2)
+					foreach (string s in parts)
 					{
 						int i = 0;
 						while (i < nodes.Count)
@@ -148,8 +147,8 @@ namespace FormsApplication.ChildForms
 			// just leaves its part empty.
 			try
 			{
-				string[] source = Directory.GetDirectories(fullpath).Select((string d) => Path.GetFileName(d)).ToArray();
-				foreach (string s in source)
+				string[] folderNames = Directory.GetDirectories(fullpath).Select((string d) => Path.GetFileName(d)).ToArray();
+				foreach (string s in folderNames)
 				{
 					TreeNode treeNode = new TreeNode(s);
 					treeNode.SelectedImageIndex = (treeNode.ImageIndex = 4);
@@ -164,11 +163,11 @@ namespace FormsApplication.ChildForms
 			{
 				// Archives are added after the folders and get no placeholder, so they can never
 				// be expanded.
-				string[] source2 = Directory.GetFiles(fullpath, "*.zip").Concat(Directory.GetFiles(fullpath, "*.rar")).Concat(Directory.GetFiles(fullpath, "*.7z"))
+				string[] archiveNames = Directory.GetFiles(fullpath, "*.zip").Concat(Directory.GetFiles(fullpath, "*.rar")).Concat(Directory.GetFiles(fullpath, "*.7z"))
 					.ToArray()
 					.Select((string d) => Path.GetFileName(d))
 					.ToArray();
-				foreach (string text in source2)
+				foreach (string text in archiveNames)
 				{
 					TreeNode treeNode = new TreeNode(text);
 					// The extension is upper-cased so that "a.Zip" gets the zip icon as well.

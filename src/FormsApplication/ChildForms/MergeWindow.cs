@@ -92,8 +92,8 @@ namespace FormsApplication.ChildForms
 				int index = dGridView.Rows.Count;
 				dGridView.Rows.Add();
 				// Every row starts checked, so the label first reads n / n.
-				dGridView.Rows[index].Cells[0].Value = true;
-				dGridView.Rows[index].Cells[1].Value = file;
+				dGridView.Rows[index].Cells[(int)ImgManipulation.TaskMergeColumns.PageEnable].Value = true;
+				dGridView.Rows[index].Cells[(int)ImgManipulation.TaskMergeColumns.FileName].Value = file;
 				dGridView.Rows[index].Cells[2].Value = bm;
 			}
 			UpdateCount();
@@ -118,19 +118,19 @@ namespace FormsApplication.ChildForms
 			DataGridViewTextBoxCell[] tbc = { new DataGridViewTextBoxCell(), new DataGridViewTextBoxCell() };
 			DataGridViewImageCell[] imc = { new DataGridViewImageCell(), new DataGridViewImageCell() };
 
-			cbc[0].Value = dGridView.Rows[from].Cells[0].Value;
-			tbc[0].Value = dGridView.Rows[from].Cells[1].Value;
+			cbc[0].Value = dGridView.Rows[from].Cells[(int)ImgManipulation.TaskMergeColumns.PageEnable].Value;
+			tbc[0].Value = dGridView.Rows[from].Cells[(int)ImgManipulation.TaskMergeColumns.FileName].Value;
 			imc[0].Value = dGridView.Rows[from].Cells[2].Value;
-			cbc[1].Value = dGridView.Rows[to].Cells[0].Value;
-			tbc[1].Value = dGridView.Rows[to].Cells[1].Value;
+			cbc[1].Value = dGridView.Rows[to].Cells[(int)ImgManipulation.TaskMergeColumns.PageEnable].Value;
+			tbc[1].Value = dGridView.Rows[to].Cells[(int)ImgManipulation.TaskMergeColumns.FileName].Value;
 			imc[1].Value = dGridView.Rows[to].Cells[2].Value;
 
-			dGridView.Rows[from].Cells[0].Value = cbc[1].Value;
-			dGridView.Rows[from].Cells[1].Value = tbc[1].Value;
+			dGridView.Rows[from].Cells[(int)ImgManipulation.TaskMergeColumns.PageEnable].Value = cbc[1].Value;
+			dGridView.Rows[from].Cells[(int)ImgManipulation.TaskMergeColumns.FileName].Value = tbc[1].Value;
 			dGridView.Rows[from].Cells[2].Value = imc[1].Value;
 
-			dGridView.Rows[to].Cells[0].Value = cbc[0].Value;
-			dGridView.Rows[to].Cells[1].Value = tbc[0].Value;
+			dGridView.Rows[to].Cells[(int)ImgManipulation.TaskMergeColumns.PageEnable].Value = cbc[0].Value;
+			dGridView.Rows[to].Cells[(int)ImgManipulation.TaskMergeColumns.FileName].Value = tbc[0].Value;
 			dGridView.Rows[to].Cells[2].Value = imc[0].Value;
 		}
 
@@ -143,7 +143,7 @@ namespace FormsApplication.ChildForms
 			int count = 0;
 			for (int i = 0; i < dGridView.Rows.Count; ++i)
             {
-				if ((bool)dGridView.Rows[i].Cells[0].Value == true)
+				if ((bool)dGridView.Rows[i].Cells[(int)ImgManipulation.TaskMergeColumns.PageEnable].Value == true)
                 {
 					++count;
                 }
@@ -155,7 +155,7 @@ namespace FormsApplication.ChildForms
         {
 			for (int i = 0; i < dGridView.Rows.Count; ++i)
 			{
-				dGridView.Rows[i].Cells[0].Value = check;
+				dGridView.Rows[i].Cells[(int)ImgManipulation.TaskMergeColumns.PageEnable].Value = check;
 			}
         }
 
@@ -278,7 +278,7 @@ namespace FormsApplication.ChildForms
 								int index = -1;
 								for (int j = 0; j < dGridView.RowCount; ++j)
 								{
-									if ((string)dGridView.Rows[j].Cells[1].Value == imgList.Files[i])
+									if ((string)dGridView.Rows[j].Cells[(int)ImgManipulation.TaskMergeColumns.FileName].Value == imgList.Files[i])
 									{
 										index = j;
 										break;
@@ -311,9 +311,9 @@ namespace FormsApplication.ChildForms
 
 			for (int i = 0; i < dGridView.Rows.Count; ++i)
 			{
-				if ((bool)dGridView.Rows[i].Cells[0].Value == true)
+				if ((bool)dGridView.Rows[i].Cells[(int)ImgManipulation.TaskMergeColumns.PageEnable].Value == true)
 				{
-					string path = (string)dGridView.Rows[i].Cells[1].Value;
+					string path = (string)dGridView.Rows[i].Cells[(int)ImgManipulation.TaskMergeColumns.FileName].Value;
 					int index = imgList.Files.IndexOf(path);
 					if (index >= 0)
 					{
@@ -460,10 +460,10 @@ namespace FormsApplication.ChildForms
             }
 
 			MoveCell(index, index - 1);
-			dGridView.CurrentCell = dGridView[0, index - 1];
+			dGridView.CurrentCell = dGridView[(int)ImgManipulation.TaskMergeColumns.PageEnable, index - 1];
 			if (!dGridView.Rows[index - 1].Displayed)
 		    {
-				dGridView.FirstDisplayedCell = dGridView[0, index - 1];
+				dGridView.FirstDisplayedCell = dGridView[(int)ImgManipulation.TaskMergeColumns.PageEnable, index - 1];
 			}
 		}
 
@@ -479,7 +479,7 @@ namespace FormsApplication.ChildForms
 			}
 
 			MoveCell(index, index + 1);
-			dGridView.CurrentCell = dGridView[0, index + 1];
+			dGridView.CurrentCell = dGridView[(int)ImgManipulation.TaskMergeColumns.PageEnable, index + 1];
 		}
 
 		/// <summary>

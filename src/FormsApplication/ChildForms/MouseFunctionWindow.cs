@@ -46,9 +46,9 @@ namespace FormsApplication.ChildForms
             buttonOK.Text = Properties.Resources.STR_BUTTON_OK;
             buttonCancel.Text = Properties.Resources.STR_BUTTON_CANCEL;
 
-            for (int to = 0; to < combos.Length; to++)
+            for (int i = 0; i < combos.Length; i++)
             {
-                comboSet(combos[to], mouseButtonFunctions[to], functionStrings, to);
+                comboSet(combos[i], mouseButtonFunctions[i], functionStrings, i);
             }
 
             Array.ForEach(labels, c => c.Font = this.Font);
