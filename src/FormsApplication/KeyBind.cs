@@ -24,7 +24,7 @@ namespace FormsApplication
 
         private System.ComponentModel.IContainer components;
         private ComboBox comboBoxShortcut;
-        private Label labelOpenFile;
+        private Label labelShortcut;
         private Button button1;
         private Button button2;
 
@@ -39,7 +39,7 @@ namespace FormsApplication
             // Font sizes are multiplied by this factor: at 144 DPI it is 96/144 ≈ 0.667, so a 9 pt
             // font becomes 6 pt. The label is not in the list and keeps its size.
             using var graphics = System.Drawing.Graphics.FromHwnd(this.Handle);
-            float scale = 96f / (float)graphics.DpiX;
+            float scale = 96f / graphics.DpiX;
 
             System.Collections.Generic.List<Control> list = new System.Collections.Generic.List<Control>();
 
@@ -55,7 +55,7 @@ namespace FormsApplication
             // The caller must pass a ToolStripMenuItem; any other object makes this cast throw.
             this.sender = (ToolStripMenuItem)sender;
             Text = Resources.STR_SHORTCUT_CHANGE;
-            labelOpenFile.Text = Resources.STR_SHORTCUT;
+            labelShortcut.Text = Resources.STR_SHORTCUT;
             button1.Text = Resources.STR_BUTTON_SET;
             button2.Text = Resources.STR_BUTTON_CANCEL;
             // 設定値を取得
@@ -95,16 +95,16 @@ namespace FormsApplication
         /// <returns></returns>
         private Shortcut GetShortCut(string ks_)
         {
-            var retSpecialDirection = Shortcut.None;
+            var retShortcut = Shortcut.None;
             // Takes the first pair whose name matches exactly; text that matches no name yields
             // Shortcut.None, which clears the menu item's shortcut when it is set.
             foreach (var par in keysPair.Where(ks => ks.KeyString == ks_))
             {
-                retSpecialDirection = par.KeyValue;
+                retShortcut = par.KeyValue;
                 break;
             }
 
-            return retSpecialDirection;
+            return retShortcut;
         }
 
         /// <summary>
@@ -115,14 +115,14 @@ namespace FormsApplication
         private string GetString(Shortcut sc_)
         {
             // Returns "None" when no pair holds the given value.
-            string retSpecialDirection = Shortcut.None.ToString();
+            string retKeyString = Shortcut.None.ToString();
             foreach (var par in keysPair.Where(kv => kv.KeyValue == sc_))
             {
-                retSpecialDirection = par.KeyString;
+                retKeyString = par.KeyString;
                 break;
             }
 
-            return retSpecialDirection;
+            return retKeyString;
         }
 
         /// <summary>
@@ -149,8 +149,7 @@ namespace FormsApplication
             }
             else
             {
-                var keys = (Keys)GetShortCut(comboBoxShortcut.Text);
-                this.sender.ShortcutKeys = keys;
+                this.sender.ShortcutKeys = (Keys)GetShortCut(comboBoxShortcut.Text);
             }
 
             Close();
@@ -185,7 +184,7 @@ namespace FormsApplication
         private void InitializeComponent()
         {
             this.comboBoxShortcut = new ComboBox();
-            this.labelOpenFile = new Label();
+            this.labelShortcut = new Label();
             this.button1 = new Button();
             this.button2 = new Button();
             this.SuspendLayout();
@@ -200,14 +199,14 @@ namespace FormsApplication
             this.comboBoxShortcut.Size = new Size(125, 20);
             this.comboBoxShortcut.TabIndex = 0;
             // 
-            // labelOpenFile
+            // labelShortcut
             // 
-            this.labelOpenFile.AutoSize = true;
-            this.labelOpenFile.Location = new Point(12, 17);
-            this.labelOpenFile.Name = "labelOpenFile";
-            this.labelOpenFile.Size = new Size(63, 12);
-            this.labelOpenFile.TabIndex = 1;
-            this.labelOpenFile.Text = "ショートカット";
+            this.labelShortcut.AutoSize = true;
+            this.labelShortcut.Location = new Point(12, 17);
+            this.labelShortcut.Name = "labelShortcut";
+            this.labelShortcut.Size = new Size(63, 12);
+            this.labelShortcut.TabIndex = 1;
+            this.labelShortcut.Text = "ショートカット";
             // 
             // button1
             // 
@@ -239,7 +238,7 @@ namespace FormsApplication
             this.ClientSize = new Size(242, 89);
             this.Controls.Add(this.button2);
             this.Controls.Add(this.button1);
-            this.Controls.Add(this.labelOpenFile);
+            this.Controls.Add(this.labelShortcut);
             this.Controls.Add(this.comboBoxShortcut);
             this.ForeColor = Color.Silver;
             this.FormBorderStyle = FormBorderStyle.FixedDialog;

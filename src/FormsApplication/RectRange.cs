@@ -66,9 +66,9 @@ namespace FormsApplication
         {
             // These are squared distances in RECTPOINT order, and a tie goes to the earliest
             // corner because IndexOf returns the first minimum.
-            var a = new List<int> { GetEucridDistance(pt_, U1V1), GetEucridDistance(pt_, U2V1), GetEucridDistance(pt_, U1V2), GetEucridDistance(pt_, U2V2) };
+            var distances = new List<int> { GetEucridDistance(pt_, U1V1), GetEucridDistance(pt_, U2V1), GetEucridDistance(pt_, U1V2), GetEucridDistance(pt_, U2V2) };
 
-            switch (a.IndexOf(a.Min()))
+            switch (distances.IndexOf(distances.Min()))
             {
                 case 0: return RectRange.RECTPOINT.U1V1;
                 case 1: return RectRange.RECTPOINT.U2V1;

@@ -52,8 +52,7 @@ namespace FormsApplication
 
                             // For ".jpg,.jpeg" this adds ".jpg" and ".jpeg", and the two
                             // replacements turn the text into the pattern "*.jpg;*.jpeg".
-                            var t = ext.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-                            extList.AddRange(t);
+                            extList.AddRange(ext.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
                             // 拡張子指定を取得
                             ext = ext.Replace(",", ";");
                             ext = ext.Replace(".", "*.");

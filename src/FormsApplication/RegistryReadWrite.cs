@@ -114,7 +114,7 @@ namespace FormsApplication
         /// Reference client size for on-screen button offsets; positions anchored right or bottom
         /// are stored as if the window had this size.
         /// </summary>
-        private Size defWndSize = new Size(640, 360);
+        private Size defWndSize = ConstC.OsdWindowBaseSize;
 
         /// <summary>
         /// start up with load registry.
@@ -234,8 +234,7 @@ namespace FormsApplication
                             // For example ".jpg,.jpeg" becomes the list entries ".jpg" and ".jpeg"
                             // and the filter pattern "*.jpg;*.jpeg". A codec with no extensions
                             // adds one empty string to extList.
-                            string[] exts = ext.Split(',');
-                            extList.AddRange(exts);
+                            extList.AddRange(ext.Split(','));
                             ext = ext.Replace(",", ";");
                             ext = ext.Replace(".", "*.");
                             // Codecs without a description still add their extensions but get no
@@ -299,8 +298,7 @@ namespace FormsApplication
                     String def = it.Value.ComName;
                     // Each binding's current command name is the fallback, so bindings with
                     // nothing stored keep their existing value.
-                    String getV = (String)subkey.GetValue(keyName, def);
-                    it.Value.ComName = getV;
+                    it.Value.ComName = (String)subkey.GetValue(keyName, def);
                 }
             }
         }
@@ -322,8 +320,7 @@ namespace FormsApplication
                 {
                     String getV = (String)subkey.GetValue(it.Key, str);
                     it.Value.Clear();
-                    var d = mg.FromString(getV);
-                    it.Value.AddRange(d);
+                    it.Value.AddRange(mg.FromString(getV));
                 }
             }
         }
@@ -460,8 +457,7 @@ namespace FormsApplication
             {
                 // The shortcut is stored as the integer value of the Keys flags, modifiers
                 // included; GetKeyRegistry casts it back.
-                int setV = (int)mi_.ShortcutKeys;
-                subkey.SetValue(mi_.Name, setV);
+                subkey.SetValue(mi_.Name, (int)mi_.ShortcutKeys);
             }
         }
 
@@ -476,8 +472,7 @@ namespace FormsApplication
                 foreach (var it in kps)
                 {
                     String keyName = it.Value.KeyName;
-                    String getV = it.Value.ComName;
-                    subkey.SetValue(keyName, getV);
+                    subkey.SetValue(keyName, it.Value.ComName);
                 }
             }
         }
@@ -495,8 +490,7 @@ namespace FormsApplication
                 {
                     string key = it.Key;
                     mg.Value = it.Value;
-                    string str = mg.ToString();
-                    subkey.SetValue(key, str);
+                    subkey.SetValue(key, mg.ToString());
                 }
             }
         }
