@@ -537,8 +537,8 @@ public static class ImageProcess
     {
         var rw = (double)targetThumSize.Width / orgImgSize.Width;
         var rh = (double)targetThumSize.Height / orgImgSize.Height;
-        double radio = Math.Min(rw, rh);
-        return new Size((int)(orgImgSize.Width * radio), (int)(orgImgSize.Height * radio));
+        double ratio = Math.Min(rw, rh);
+        return new Size((int)(orgImgSize.Width * ratio), (int)(orgImgSize.Height * ratio));
     }
 
     /// <summary>

@@ -31,7 +31,7 @@ namespace FormsApplication.Tests
         {
             if (!List(f).Visible)
                 Call(f, "ThumbnailMenuItem_Click", null, null);
-            for (int n = 0; n < 100 && Enumerable.Range(0, Files(f).Count).Any(i => Thum(f).IsInclude(i) < 0); n++)
+            for (int n = 0; n < 100 && Enumerable.Range(0, Files(f).Count).Any(i => Thum(f).ImageIndexOf(i) < 0); n++)
             {
                 for (int i = 0; i < Files(f).Count; i++)
                     _ = List(f).Items[i];   // as painting the list asks for its items
@@ -42,7 +42,7 @@ namespace FormsApplication.Tests
         private static Color Centre(ThumData t, int fileIndex)
         {
             var size = t.Thumbs.ImageSize;
-            using (var b = new Bitmap(t.Thumbs.Images[t.IsInclude(fileIndex)]))
+            using (var b = new Bitmap(t.Thumbs.Images[t.ImageIndexOf(fileIndex)]))
                 return b.GetPixel(size.Width / 2, size.Height / 2);
         }
 
@@ -183,18 +183,18 @@ namespace FormsApplication.Tests
                         t.AddItem(i * 10, b);
                     }
                 Assert.Equal(2, t.Thumbs.Images.Count);
-                Assert.Equal(-1, t.IsInclude(0));
-                Assert.Equal(0, t.IsInclude(20));
-                Assert.Equal(1, t.IsInclude(10));
+                Assert.Equal(-1, t.ImageIndexOf(0));
+                Assert.Equal(0, t.ImageIndexOf(20));
+                Assert.Equal(1, t.ImageIndexOf(10));
                 Assert.Equal(Color.Blue.ToArgb(), Centre(t, 20).ToArgb());
-                Assert.Equal(-1, t.IsInclude(5));
+                Assert.Equal(-1, t.ImageIndexOf(5));
 
                 using (var b = new Bitmap(8, 8))
                     t.AddItem(10, b);
-                Assert.Equal(1, t.IsInclude(10));
-                Assert.Equal(0, t.IsInclude(20));
+                Assert.Equal(1, t.ImageIndexOf(10));
+                Assert.Equal(0, t.ImageIndexOf(20));
                 t.ClearItem();
-                Assert.Equal(-1, t.IsInclude(20));
+                Assert.Equal(-1, t.ImageIndexOf(20));
                 Assert.Empty(t.Thumbs.Images);
             });
         }

@@ -4,11 +4,11 @@ using System.Linq;
 
 namespace FormsApplication {
     public static class Finds {
-        public static int IndexOf<Type>(List<Type> data, List<Type> search, int offset = 0, int count = -1)
+        public static int IndexOf<T>(List<T> data, List<T> search, int offset = 0, int count = -1)
         {
             var resultPos = -1;
             var limit = count == -1 ? data.Count : Math.Min(data.Count, offset + count);
-            var currentList = new List<Type>();
+            var currentList = new List<T>();
             for (var n = offset; n < limit; n++)
             {
                 var item = data[n];
@@ -22,11 +22,11 @@ namespace FormsApplication {
             return resultPos;
         }
 
-        public static int IndexOf<Type>(Type[] data, Type[] search, int offset, int count)
+        public static int IndexOf<T>(T[] data, T[] search, int offset, int count)
         {
             var resultPos = -1;
             var limit = (count == -1) ? data.Length : Math.Min(data.Length, offset + count);
-            var currentList = new List<Type>();
+            var currentList = new List<T>();
             for (var n = offset; n < limit; n++)
             {
                 var item = data[n];

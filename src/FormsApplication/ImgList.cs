@@ -211,7 +211,7 @@ namespace FormsApplication
         /// <summary>
         /// ファイルストリーム
         /// </summary>
-        public FileStream RarStream { get { return this.arcStream; } }
+        public FileStream ArcStream { get { return this.arcStream; } }
         #endregion
 
         #region キャッシュ
@@ -239,9 +239,9 @@ namespace FormsApplication
         /// </summary>
         public ZipFile Zip { get { return this.zip; } }
         /// <summary>
-        /// Rarファイル
+        /// ソリッド書庫のリーダー
         /// </summary>
-        public IReader Rar { get { return this.rar; } }
+        public IReader SolidReader { get { return this.solidReader; } }
         #endregion
 
         /// <summary>
@@ -282,7 +282,7 @@ namespace FormsApplication
         /// <summary>
         /// solid圧縮ファイルの参照オブジェクト
         /// </summary>
-        private IReader rar;
+        private IReader solidReader;
         #endregion
 
         #region 非公開プロパティ
@@ -375,10 +375,10 @@ namespace FormsApplication
                 this.arcStream.Close();
                 arcStream = null;
             }
-            if (this.rar != null)
+            if (this.solidReader != null)
             {
-                this.rar.Dispose();
-                this.rar = null;
+                this.solidReader.Dispose();
+                this.solidReader = null;
             }
             if (this.zip != null)
             {
@@ -822,7 +822,7 @@ namespace FormsApplication
             else
             {
                 GetSecondarySelectedIndex(num, this.GetDest(num));
-                selectedIndex_ = this.selectedIndex_ = num;
+                this.selectedIndex_ = num;
             }
             this.selectedName_ = this.files[this.selectedIndex_];
             SetCache(selectedIndex_);
@@ -1142,7 +1142,7 @@ namespace FormsApplication
                 files.AddRange(temp);
             }
             catch (Exception) { }
-            MainForm.Instance.TrackBar1.Maximum = Math.Max(0,this.files.Count - 1);
+            MainForm.Instance.TrackBarPage.Maximum = Math.Max(0,this.files.Count - 1);
 
             #region キャッシュの初期化
             NewCache();
@@ -1209,7 +1209,7 @@ namespace FormsApplication
             }
             finally
             {
-                MainForm.Instance.TrackBar1.Maximum = Math.Max(0, this.files.Count - 1);
+                MainForm.Instance.TrackBarPage.Maximum = Math.Max(0, this.files.Count - 1);
                 NewCache();
 
                 if (files.Count > 0)
@@ -1274,7 +1274,7 @@ namespace FormsApplication
             }
             finally
             {
-                MainForm.Instance.TrackBar1.Maximum = Math.Max(0, this.files.Count - 1);
+                MainForm.Instance.TrackBarPage.Maximum = Math.Max(0, this.files.Count - 1);
                 NewCache();
                 if (files.Count > 0)
                 {
@@ -1300,13 +1300,13 @@ namespace FormsApplication
 
                 using (FileStream stream = new FileStream(path,
                     FileMode.Open, FileAccess.Read, FileShare.Read))
-                using(rar = ArchiveFactory.OpenArchive(stream).ExtractAllEntries())
+                using(solidReader = ArchiveFactory.OpenArchive(stream).ExtractAllEntries())
                 {
-                    while (rar.MoveToNextEntry())
+                    while (solidReader.MoveToNextEntry())
                     {
-                        if (!rar.Entry.IsDirectory & MainForm.Instance.IsExtImage(Path.GetExtension(rar.Entry.Key)))
+                        if (!solidReader.Entry.IsDirectory & MainForm.Instance.IsExtImage(Path.GetExtension(solidReader.Entry.Key)))
                         {
-                            solidList.Add(rar.Entry);
+                            solidList.Add(solidReader.Entry);
                         }
                     }
 
@@ -1338,7 +1338,7 @@ namespace FormsApplication
             catch (Exception) { return; }
             finally
             {
-                MainForm.Instance.TrackBar1.Maximum = Math.Max(0, this.files.Count - 1);
+                MainForm.Instance.TrackBarPage.Maximum = Math.Max(0, this.files.Count - 1);
                 NewCache();
                 if (files.Count > 0)
                 {
@@ -1380,7 +1380,7 @@ namespace FormsApplication
                 CacheThread.Join();
             }
             CacheStop = false;
-            MainForm.Instance.TrackBar1.Value = centerIndex;
+            MainForm.Instance.TrackBarPage.Value = centerIndex;
             if (this.cacheSize > 0)
             {
                 ComputerInfo info = new ComputerInfo();

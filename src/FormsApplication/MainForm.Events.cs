@@ -510,7 +510,7 @@ namespace FormsApplication
         private void MainForm_ResizeBegin(object sender, EventArgs e)
         {
             ResizeInProgress = true;
-            interPolate = Setting.INTERPOLATE_MODE;
+            interpolateBeforeResize = Setting.INTERPOLATE_MODE;
         }
 
         private void MainForm_SizeChanged(object sender, EventArgs e)
@@ -536,7 +536,7 @@ namespace FormsApplication
         private void MainForm_ResizeEnd(object sender, EventArgs e)
         {
             ResizeInProgress = false;
-            Setting.INTERPOLATE_MODE = interPolate;
+            Setting.INTERPOLATE_MODE = interpolateBeforeResize;
             Setting.WINDOW_FIXED_SIZE = Size;
             LoadSetImage(fileList.SelectedIndex, false, true);
         }

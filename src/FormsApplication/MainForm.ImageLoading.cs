@@ -66,7 +66,7 @@ namespace FormsApplication{
 		public Image ClipImage { get; set; }
 		public bool ResizeInProgress { get; set; }
 
-		public FakeTrackBar TrackBar1{
+		public FakeTrackBar TrackBarPage{
 			get{ return trackBarPage; }
 			set{ trackBarPage = value; }
 		}

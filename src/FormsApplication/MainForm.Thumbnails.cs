@@ -252,7 +252,7 @@ namespace FormsApplication
                     e.Cancel = true;
                     return;
                 }
-                if (thum.IsInclude(i) < 0)
+                if (thum.ImageIndexOf(i) < 0)
                 {
                     try
                     {
@@ -305,9 +305,9 @@ namespace FormsApplication
                     e.Item = new System.Windows.Forms.ListViewItem();
                 }
                 e.Item.Text = string.Format("{0}", Path.GetFileName(files[e.ItemIndex].Name));
-                if (thum.IsInclude(e.ItemIndex) >= 0)
+                if (thum.ImageIndexOf(e.ItemIndex) >= 0)
                 {
-                    e.Item.ImageIndex = thum.IsInclude(e.ItemIndex);
+                    e.Item.ImageIndex = thum.ImageIndexOf(e.ItemIndex);
                 }
                 else
                 {

@@ -170,7 +170,7 @@ namespace FormsApplication
         private EventHandler mouseHoverEv;
         private Size beforePanelSize;
         private int listViewWidth;
-        private SettingsMain.InterpolateModes interPolate;
+        private SettingsMain.InterpolateModes interpolateBeforeResize;
 
         public MainForm()
         {

@@ -30,7 +30,7 @@ namespace FormsApplication
         }
 
         // ImageList index of the file's thumbnail, -1 when it is not held
-        public int IsInclude(int fileIndex)
+        public int ImageIndexOf(int fileIndex)
         {
             lock (Thumbs)
             {

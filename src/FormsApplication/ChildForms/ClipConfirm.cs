@@ -149,7 +149,7 @@ namespace FormsApplication.ChildForms
 
             // Window height minus client height is the title bar and border height. Adding it back
             // leaves the client area ending 7 pixels below the button, e.g. 139+23+7=169.
-            var titleBarHeight = this.Height - this.ClientSize.Height; ;
+            var titleBarHeight = this.Height - this.ClientSize.Height;
             this.Height = this.buttonOK.Bottom + 7 + titleBarHeight;
         }
 

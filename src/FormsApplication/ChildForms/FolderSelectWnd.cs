@@ -119,7 +119,7 @@ namespace FormsApplication.ChildForms
 						{
 							// Names must match exactly, including case. A part with no match is
 							// skipped, and the next part is searched at the same level.
-							if (!(s != nodes[i].Text))
+							if (s == nodes[i].Text)
 							{
 								treeV.SelectedNode = nodes[i];
 								// The matched node holds only its placeholder, so it is filled
@@ -164,7 +164,6 @@ namespace FormsApplication.ChildForms
 				// Archives are added after the folders and get no placeholder, so they can never
 				// be expanded.
 				string[] archiveNames = Directory.GetFiles(fullpath, "*.zip").Concat(Directory.GetFiles(fullpath, "*.rar")).Concat(Directory.GetFiles(fullpath, "*.7z"))
-					.ToArray()
 					.Select((string d) => Path.GetFileName(d))
 					.ToArray();
 				foreach (string text in archiveNames)
