@@ -10,7 +10,7 @@ namespace FormsApplication.Tests
 {
     public class AppTests
     {
-        // J1, J15: the window comes up with its menus, panel and status bar; File > Exit saves the settings.
+        // The window comes up with its menus, panel and status bar; File > Exit saves the settings.
         [Fact]
         public void StartsToMainWindowAndExitSavesSettings()
         {
@@ -31,7 +31,7 @@ namespace FormsApplication.Tests
             });
         }
 
-        // J3: "-nl -min" creates the form minimised without a taskbar entry, and the process ends.
+        // "-nl -min" creates the form minimised without a taskbar entry, and the process ends.
         [Fact]
         public void MinimisedStartEnds()
         {
@@ -43,7 +43,7 @@ namespace FormsApplication.Tests
             }
         }
     
-        // J33, J34, J35: menu bar and status bar hide (and stay hidden after a restart), GIF animation
+        // Menu bar and status bar hide (and stay hidden after a restart), GIF animation
         // shows a GIF in the animation box only while on, a fixed window keeps its size for a larger image.
         [Fact]
         public void MenuStatusBarGifAnimationAndFixedWindow()

@@ -11,7 +11,7 @@ using static FormsApplication.Tests.TestUtil;
 
 namespace FormsApplication.Tests
 {
-    /// <summary>Edit menu (J16-J21) and watching the folder or archive for changes (J36).</summary>
+    /// <summary>Edit menu and watching the folder or archive for changes.</summary>
     public class EditTests
     {
         private static string Folder(string dir, params string[] names)
@@ -78,7 +78,7 @@ namespace FormsApplication.Tests
                 Pump(100);
         }
 
-        // J16: Delete removes the shown file and shows the next; in a zip the entry goes and the view stays at its place.
+        // Delete removes the shown file and shows the next; in a zip the entry goes and the view stays at its place.
         [Fact]
         public void DeleteFileAndZipEntry()
         {
@@ -106,7 +106,7 @@ namespace FormsApplication.Tests
             });
         }
 
-        // J16 with two pages on screen: the target window decides which file goes; Cancel deletes nothing.
+        // Delete with two pages on screen: the target window decides which file goes; Cancel deletes nothing.
         [Fact]
         public void DeleteWithTwoPagesTakesTickedFileOnly()
         {
@@ -131,7 +131,7 @@ namespace FormsApplication.Tests
             });
         }
 
-        // J17: Delete all removes the folder (or the archive) and opens its neighbour.
+        // Delete all removes the folder (or the archive) and opens its neighbour.
         [Fact]
         public void DeleteAllOpensNeighbour()
         {
@@ -162,7 +162,7 @@ namespace FormsApplication.Tests
             });
         }
 
-        // J18: Rename renames the file (or the zip entry), reports no failure and shows it under its new name.
+        // Rename renames the file (or the zip entry), reports no failure and shows it under its new name.
         [Fact]
         public void RenameFileAndZipEntry()
         {
@@ -193,7 +193,7 @@ namespace FormsApplication.Tests
             });
         }
 
-        // J18 rule: with only the second slot filled (LoadNumber [-1, k]) the rename succeeds without a failure message.
+        // Rename rule: with only the second slot filled (LoadNumber [-1, k]) the rename succeeds without a failure message.
         [Fact]
         public void RenameOfSecondSlotReportsNoFailure()
         {
@@ -215,7 +215,7 @@ namespace FormsApplication.Tests
             });
         }
 
-        // J19: Copy to copies both shown files (two pages, both ticked) and extracts a zip entry.
+        // Copy to copies both shown files (two pages, both ticked) and extracts a zip entry.
         [Fact]
         public void CopyToFolderAndFromZip()
         {
@@ -264,7 +264,7 @@ namespace FormsApplication.Tests
             });
         }
 
-        // J20: Move to moves the file and shows the next one; from a zip the entry is extracted and removed.
+        // Move to moves the file and shows the next one; from a zip the entry is extracted and removed.
         [Fact]
         public void MoveToFolderAndFromZip()
         {
@@ -293,7 +293,7 @@ namespace FormsApplication.Tests
             });
         }
 
-        // J21: Resize by ratio replaces the page on screen; by pixels with the aspect kept the height follows the width.
+        // Resize by ratio replaces the page on screen; by pixels with the aspect kept the height follows the width.
         [Fact]
         public void ResizeReplacesShownImage()
         {
@@ -319,7 +319,7 @@ namespace FormsApplication.Tests
             });
         }
 
-        // J36: with "watch for changes" on, files added or deleted outside, and a zip changed outside, show up; the view keeps its page.
+        // With "watch for changes" on, files added or deleted outside, and a zip changed outside, show up; the view keeps its page.
         [Fact]
         public void WatchShowsOutsideChanges()
         {

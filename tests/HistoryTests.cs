@@ -25,7 +25,7 @@ namespace FormsApplication.Tests
             return dir;
         }
 
-        // J7: the history menu lists a folder and an archive with their page; a click and "resume" reopen them there.
+        // The history menu lists a folder and an archive with their page; a click and "resume" reopen them there.
         [Fact]
         public void HistoryListsAndResumesFolderAndArchive()
         {
@@ -82,7 +82,6 @@ namespace FormsApplication.Tests
             });
         }
 
-        // J42
         [Fact]
         public void VersionDialogShowsVersion()
         {
@@ -128,7 +127,7 @@ namespace FormsApplication.Tests
             return listener;
         }
 
-        // J43: the page named by the setting is read; a newer version there is found, the same or none is not.
+        // The page named by the setting is read; a newer version there is found, the same or none is not.
         [Fact]
         public void UpdateCheckComparesWithPageFromSetting()
         {
@@ -159,7 +158,7 @@ namespace FormsApplication.Tests
             }
         }
 
-        // J41: ticked extensions are registered, unticked ones removed, and the dialog shows their state again.
+        // Ticked extensions are registered, unticked ones removed, and the dialog shows their state again.
         [Fact]
         public void RelationDialogRegistersAndRemoves()
         {
@@ -189,7 +188,7 @@ namespace FormsApplication.Tests
             });
         }
 
-        // J45: the sample plug-in's extension reaches the open filter and the folder scan.
+        // The sample plug-in's extension reaches the open filter and the folder scan.
         [Fact]
         public void SusiePluginExtendsFilterAndFolderScan()
         {

@@ -33,7 +33,7 @@ namespace FormsApplication.Tests
 
         private static ToolStripMenuItem Menu(MainForm f, string name) => Get<ToolStripMenuItem>(f, name);
 
-        /// <summary>J37: the default keys run their commands; a key set in BasicKeyCustom runs its new command, after a restart too.</summary>
+        /// <summary>The default keys run their commands; a key set in BasicKeyCustom runs its new command, after a restart too.</summary>
         [Fact]
         public void BasicKeysRunAndSurviveRestart()
         {
@@ -67,7 +67,7 @@ namespace FormsApplication.Tests
             });
         }
 
-        /// <summary>J38: a shortcut set with KeyBind (right click on a menu item) and one cleared with KeyBindsALL persist.</summary>
+        /// <summary>A shortcut set with KeyBind (right click on a menu item) and one cleared with KeyBindsALL persist.</summary>
         [Fact]
         public void MenuShortcutsSetAndClearedPersist()
         {

@@ -31,7 +31,7 @@ namespace FormsApplication.Tests
 
         private static MouseEventArgs Args(MouseButtons b, Point p, int clicks = 1) => new MouseEventArgs(b, clicks, p.X, p.Y, 0);
 
-        /// <summary>J40: functions chosen in MouseFunctionWindow run from clicks, double clicks and the wheel, and survive a restart.</summary>
+        /// <summary>Functions chosen in MouseFunctionWindow run from clicks, double clicks and the wheel, and survive a restart.</summary>
         [Fact]
         public void MouseFunctionsRunAndSurviveRestart()
         {
@@ -67,7 +67,7 @@ namespace FormsApplication.Tests
             });
         }
 
-        /// <summary>J39: a gesture drawn in MouseGestureScreen for a row of MouseGestureSetup runs that row's command when drawn on the picture.</summary>
+        /// <summary>A gesture drawn in MouseGestureScreen for a row of MouseGestureSetup runs that row's command when drawn on the picture.</summary>
         [Fact]
         public void GestureSetInSetupRunsItsCommand()
         {
@@ -107,7 +107,7 @@ namespace FormsApplication.Tests
             });
         }
 
-        /// <summary>J40: a drag with the REGION_SELECT button (middle by default) shows the range in the status bar.</summary>
+        /// <summary>A drag with the REGION_SELECT button (middle by default) shows the range in the status bar.</summary>
         [Fact]
         public void RegionSelectShowsRange()
         {
@@ -123,7 +123,7 @@ namespace FormsApplication.Tests
             });
         }
 
-        /// <summary>J40: dragging with the SLIDE_SCROLL button scrolls a picture larger than the window.</summary>
+        /// <summary>Dragging with the SLIDE_SCROLL button scrolls a picture larger than the window.</summary>
         [Fact]
         public void SlideScrollScrolls()
         {
@@ -141,7 +141,7 @@ namespace FormsApplication.Tests
             });
         }
 
-        /// <summary>J32: an OSD button runs its command; while Display > move OSD buttons is open it is dragged instead, and stays there after a restart.</summary>
+        /// <summary>An OSD button runs its command; while Display > move OSD buttons is open it is dragged instead, and stays there after a restart.</summary>
         [Fact]
         public void OsdButtonsRunAndMovedOnesStay()
         {

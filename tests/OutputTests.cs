@@ -15,7 +15,7 @@ using static FormsApplication.Tests.TestUtil;
 
 namespace FormsApplication.Tests
 {
-    /// <summary>J8 print, J11 clipboard, J12 save image, J13 wallpaper, J14 create archive.</summary>
+    /// <summary>Print, clipboard, save image, wallpaper, create archive.</summary>
     public class OutputTests
     {
         private const int W = 1600, H = 800;
@@ -81,7 +81,7 @@ namespace FormsApplication.Tests
                 return Enumerable.Range(0, b.Width * b.Height).Select(i => b.GetPixel(i % b.Width, i / b.Width).ToArgb()).Distinct().Count();
         }
 
-        /// <summary>J11: the image or region goes to the clipboard at original or displayed size, in 256 colours when asked,
+        /// <summary>The image or region goes to the clipboard at original or displayed size, in 256 colours when asked,
         /// File > Open clipboard reads it back, and Remember keeps the choice.</summary>
         [Fact]
         public void CopyToClipboardAndOpenIt()
@@ -132,7 +132,7 @@ namespace FormsApplication.Tests
             });
         }
 
-        /// <summary>J12: png/bmp/tif are written at original or displayed size, whole or the region; jpg/wdp need WPF,
+        /// <summary>Png/bmp/tif are written at original or displayed size, whole or the region; jpg/wdp need WPF,
         /// which Mono lacks: the program says it could not save and goes on.</summary>
         [Fact]
         public void SaveImageAsPngBmpTif()
@@ -174,7 +174,7 @@ namespace FormsApplication.Tests
 
         private static string Recorded() => File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("HOME"), ".user32_wallpaper"));
 
-        /// <summary>J13: the dialog creates the numbered wallpaper file and hands it to SystemParametersInfo (the user32
+        /// <summary>The dialog creates the numbered wallpaper file and hands it to SystemParametersInfo (the user32
         /// stand-in records it); Set hands it again; Delete removes it and clears the wallpaper.</summary>
         [Fact]
         public void SetWallpaperCreatesSetsAndDeletes()
@@ -222,7 +222,7 @@ namespace FormsApplication.Tests
             });
         }
 
-        /// <summary>J13 rules: the image (or the region) is placed at the chosen position, kept at its size unless larger than
+        /// <summary>Wallpaper rules: the image (or the region) is placed at the chosen position, kept at its size unless larger than
         /// the screen, or enlarged to fit with "enlarge all".</summary>
         [Fact]
         public void WallpaperPlacementAndEnlargement()
@@ -270,7 +270,7 @@ namespace FormsApplication.Tests
             });
         }
 
-        /// <summary>J8: a page shows the image, or the region in original pixels, fitted into the margins and centred.</summary>
+        /// <summary>A page shows the image, or the region in original pixels, fitted into the margins and centred.</summary>
         [Fact]
         public void PrintPageFitsImageOrRegion()
         {
@@ -295,7 +295,7 @@ namespace FormsApplication.Tests
             });
         }
 
-        /// <summary>J14: the zip holds the checked pages, in the order shown, of a folder and of a zip that was opened.</summary>
+        /// <summary>The zip holds the checked pages, in the order shown, of a folder and of a zip that was opened.</summary>
         [Theory]
         [InlineData(false)]
         [InlineData(true)]

@@ -9,7 +9,7 @@ namespace FormsApplication.Tests
 {
     public class SettingsTests
     {
-        /// <summary>J1: what the user set is back after exit and restart, and the settings file holds it.</summary>
+        /// <summary>What the user set is back after exit and restart, and the settings file holds it.</summary>
         [Fact]
         public void SettingsSurviveRestart()
         {

@@ -66,7 +66,7 @@ namespace FormsApplication.Tests
             timer.Start();
         }
 
-        /// <summary>J31: thumbnails of a folder and of a zip in the chosen size (also after a restart); double-click jumps.</summary>
+        /// <summary>Thumbnails of a folder and of a zip in the chosen size (also after a restart); double-click jumps.</summary>
         [Fact]
         public void ThumbnailListShowsPagesInChosenSizeAndJumps()
         {
@@ -113,7 +113,7 @@ namespace FormsApplication.Tests
             });
         }
 
-        /// <summary>J31: rename by label edit and delete from the list's menu change the files.</summary>
+        /// <summary>Rename by label edit and delete from the list's menu change the files.</summary>
         [Fact]
         public void ThumbnailListRenamesAndDeletesFiles()
         {
@@ -139,7 +139,7 @@ namespace FormsApplication.Tests
             });
         }
 
-        /// <summary>J30: the info window shows the facts of the page on screen, of both pages of a spread, and follows the page.</summary>
+        /// <summary>The info window shows the facts of the page on screen, of both pages of a spread, and follows the page.</summary>
         [Fact]
         public void ImageInfoShowsPagesAndFollows()
         {

@@ -65,7 +65,7 @@ namespace FormsApplication.Tests
             return path;
         }
 
-        /// <summary>J2/J4: an opened file shows at once and lists its folder's images in natural order; the status bar tells name, page and zoom.</summary>
+        /// <summary>An opened file shows at once and lists its folder's images in natural order; the status bar tells name, page and zoom.</summary>
         [Fact]
         public void OpenFileListsFolderInNaturalOrder()
         {
@@ -84,7 +84,7 @@ namespace FormsApplication.Tests
             });
         }
 
-        /// <summary>J5: the folder window opens at the current folder; Enter on a folder or an archive loads it.</summary>
+        /// <summary>The folder window opens at the current folder; Enter on a folder or an archive loads it.</summary>
         [Fact]
         public void FolderWindowLoadsFolderAndArchive()
         {
@@ -114,7 +114,7 @@ namespace FormsApplication.Tests
             });
         }
 
-        /// <summary>J6: zip, 7z and solid 7z open as their image pages in natural order (other entries left out) and page through.</summary>
+        /// <summary>Zip, 7z and solid 7z open as their image pages in natural order (other entries left out) and page through.</summary>
         [Fact]
         public void ArchivesOpenAsPages()
         {
@@ -151,7 +151,7 @@ namespace FormsApplication.Tests
             });
         }
 
-        /// <summary>J9 and J10: a new window opens; the clipboard's image opens in clipboard mode.</summary>
+        /// <summary>A new window opens; the clipboard's image opens in clipboard mode.</summary>
         [Fact]
         public void NewWindowAndClipboard()
         {
@@ -177,7 +177,7 @@ namespace FormsApplication.Tests
             });
         }
 
-        /// <summary>J22: each display mode pairs the right pages (from even or odd pages; automatic ones show a wide page alone).</summary>
+        /// <summary>Each display mode pairs the right pages (from even or odd pages; automatic ones show a wide page alone).</summary>
         [Fact]
         public void DisplayModesPairPages()
         {
@@ -211,7 +211,7 @@ namespace FormsApplication.Tests
             });
         }
 
-        /// <summary>J23: the page slider draws its bar at the thickness it is declared with when none is set.</summary>
+        /// <summary>The page slider draws its bar at the thickness it is declared with when none is set.</summary>
         [Fact]
         public void PageSliderDrawsBarAtDefaultThickness()
         {
@@ -226,7 +226,7 @@ namespace FormsApplication.Tests
             });
         }
 
-        /// <summary>J23: next/previous file by key, menu icon and OSD button wraps around unless looping is limited; folders go round too.</summary>
+        /// <summary>Next/previous file by key, menu icon and OSD button wraps around unless looping is limited; folders go round too.</summary>
         [Fact]
         public void NextPreviousWrapsUnlessLimited()
         {
@@ -259,7 +259,7 @@ namespace FormsApplication.Tests
             });
         }
 
-        /// <summary>J24: the slide show starts with the interval chosen, advances, stops on demand and at the last page.</summary>
+        /// <summary>The slide show starts with the interval chosen, advances, stops on demand and at the last page.</summary>
         [Fact]
         public void SlideShowAdvancesAndStops()
         {
@@ -292,7 +292,7 @@ namespace FormsApplication.Tests
             });
         }
 
-        /// <summary>J25/J26: rotation turns what is drawn; zoom in/out and the zoom box scale it; interpolations draw differently; limit zoom fits the screen.</summary>
+        /// <summary>Rotation turns what is drawn; zoom in/out and the zoom box scale it; interpolations draw differently; limit zoom fits the screen.</summary>
         [Fact]
         public void RotateZoomAndInterpolation()
         {
@@ -374,7 +374,7 @@ namespace FormsApplication.Tests
             });
         }
 
-        /// <summary>J27 and J28: sorting by size and kind reorders a folder and a zip; full screen covers the screen and comes back.</summary>
+        /// <summary>Sorting by size and kind reorders a folder and a zip; full screen covers the screen and comes back.</summary>
         [Fact]
         public void SortAndFullScreen()
         {
@@ -414,7 +414,7 @@ namespace FormsApplication.Tests
             });
         }
 
-        /// <summary>J44: dropped files (the first in natural order), a shortcut's target, and an image URL open.</summary>
+        /// <summary>Dropped files (the first in natural order), a shortcut's target, and an image URL open.</summary>
         [Fact]
         public void DragAndDrop()
         {
