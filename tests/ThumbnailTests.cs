@@ -149,7 +149,7 @@ namespace FormsApplication.Tests
                 var dir = Folder();
                 Open(f, dir);
                 Call(f, "ImageInfoMenuItem_Click", null, null);
-                var w = Get<HistogramWnd>(f, "HgW");
+                var w = Get<HistogramWnd>(f, "HistogramWnd");
                 var rows = Rows(w);
                 Assert.Equal(new[] { "p0.png", new FileInfo(Path.Combine(dir, "p0.png")).Length + " " + Properties.Resources.STR_BYTE, "40 x 30" },
                     rows.Take(3).Select(r => r[1].Replace(",", "")));

@@ -202,9 +202,9 @@ namespace FormsApplication
         // ImageInfoViewForm に データを送る
         public void ShowImageInfo()
         {
-            if (HgW != null && !HgW.IsDisposed)
+            if (HistogramWnd != null && !HistogramWnd.IsDisposed)
             {
-                HgW.SetImageInfos(GetCurrentFileNames(), GetCurrentImages());                           // ヒストグラムウィンドウが開いていたら、ColorInfoを変更して表示する
+                HistogramWnd.SetImageInfos(GetCurrentFileNames(), GetCurrentImages());                           // ヒストグラムウィンドウが開いていたら、ColorInfoを変更して表示する
             }
         }
 

@@ -79,7 +79,7 @@ namespace FormsApplication{
 		public int MenuBarHeight => menuStrip.Height;
 		public int StatusBarHeight => statusDisplay.Height;
 
-		private HistogramWnd HgW { get; set; }
+		private HistogramWnd HistogramWnd { get; set; }
 		private FolderSelectWnd FolderSelectWnd { get; set; }
 
 		#endregion

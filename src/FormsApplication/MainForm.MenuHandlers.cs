@@ -115,11 +115,11 @@ namespace FormsApplication
 
         private void ImageInfoMenuItem_Click(object sender, EventArgs e)
         {
-            HgW = new HistogramWnd();
-            HgW.SetImageInfos(GetCurrentFileNames(), GetCurrentImages());
-            HgW.TopMost = true;
-            HgW.Owner = this;
-            HgW.Show();
+            HistogramWnd = new HistogramWnd();
+            HistogramWnd.SetImageInfos(GetCurrentFileNames(), GetCurrentImages());
+            HistogramWnd.TopMost = true;
+            HistogramWnd.Owner = this;
+            HistogramWnd.Show();
         }
 
         private void ThumbnailMenuItem_Click(object sender, EventArgs e)
